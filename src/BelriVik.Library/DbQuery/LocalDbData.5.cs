@@ -1,4 +1,3 @@
-using BelriVik.Library.Common;
 using BelriVik.Library.DbContract;
 using BelriVik.Library.Models;
 using System;

@@ -9,10 +9,8 @@ using System.Text;
 
 namespace BelriVik.Library.DbQuery
 {
-    public class LocalDbData : ILocalDbData
+    public partial class LocalDbData : ILocalDbData
     {
-        string _connectionString;
-        string _fetchDataSource;
 
         #region DischargesMorbidity
 
