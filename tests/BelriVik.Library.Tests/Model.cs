@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 namespace BelriVik.Library.Tests
@@ -12,7 +14,7 @@ namespace BelriVik.Library.Tests
         public static T Filled<T>(string hfHudCode, string year, string tag = "a") where T : new()
         {
             var model = new T();
-            int n = tag.GetHashCode() & 0xFF;
+            int n = tag[0];
             foreach (var property in typeof(T).GetProperties())
             {
                 n++;
@@ -28,12 +30,17 @@ namespace BelriVik.Library.Tests
             return model;
         }
 
-        /// <summary>Every field alike but Id and the obsolete upload fields, which no table holds.</summary>
-        public static void Same<T>(T expected, T actual)
+        /// <summary>The column that holds a field: of the same name, or the name and "Code" (PhilhealthAccreditationCode).</summary>
+        public static string Column(string field, IEnumerable<string> columns) =>
+            columns.FirstOrDefault(c => c.Equals(field, StringComparison.OrdinalIgnoreCase) || c.Equals(field + "Code", StringComparison.OrdinalIgnoreCase));
+
+        /// <summary>Every field alike but Id: those that are columns of the table where given, else all but the obsolete ones.</summary>
+        public static void Same<T>(T expected, T actual, ICollection<string> columns = null)
         {
             Assert.NotNull(actual);
             foreach (var property in typeof(T).GetProperties())
-                if (property.Name != "Id" && !property.IsDefined(typeof(ObsoleteAttribute), false))
+                if (property.Name != "Id" && (columns == null ? !property.IsDefined(typeof(ObsoleteAttribute), false)
+                    : Column(property.Name, columns) != null))
                     Assert.True(Equals(property.GetValue(expected), property.GetValue(actual)),
                         $"{typeof(T).Name}.{property.Name}: expected {property.GetValue(expected)}, got {property.GetValue(actual)}");
         }

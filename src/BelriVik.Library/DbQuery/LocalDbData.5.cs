@@ -50,7 +50,7 @@ namespace BelriVik.Library.DbQuery
                                 ReportingYear = sqlReader["ReportingYear"].ToString(),
                                 ReportedDateTime = sqlReader.GetDateTime(sqlReader.GetOrdinal("ReportedDateTime")),
                                 Draft = sqlReader.GetBoolean(sqlReader.GetOrdinal("Draft")),
-                                DraftDateTime = sqlReader.GetDateTime(sqlReader.GetOrdinal("InsertDateTime")),
+                                DraftDateTime = sqlReader.GetDateTime(sqlReader.GetOrdinal("DraftDateTime")),
                                 Version = sqlReader.GetInt32(sqlReader.GetOrdinal("Version")),
                                 InsertDateTime = sqlReader.GetDateTime(sqlReader.GetOrdinal("InsertDateTime"))
                             };
@@ -108,7 +108,7 @@ namespace BelriVik.Library.DbQuery
                                 ReportingYear = sqlReader["ReportingYear"].ToString(),
                                 ReportedDateTime = sqlReader.GetDateTime(sqlReader.GetOrdinal("ReportedDateTime")),
                                 Draft = sqlReader.GetBoolean(sqlReader.GetOrdinal("Draft")),
-                                DraftDateTime = sqlReader.GetDateTime(sqlReader.GetOrdinal("InsertDateTime")),
+                                DraftDateTime = sqlReader.GetDateTime(sqlReader.GetOrdinal("DraftDateTime")),
                                 Version = sqlReader.GetInt32(sqlReader.GetOrdinal("Version")),
                                 InsertDateTime = sqlReader.GetDateTime(sqlReader.GetOrdinal("InsertDateTime"))
                             };

@@ -319,7 +319,7 @@ namespace BelriVik.Library.DbQuery {
                                 ReportingYear = reader["ReportingYear"].ToString(),
                                 ReportedDateTime = reader.GetDateTime(reader.GetOrdinal("ReportedDateTime")),
                                 Draft = reader.GetBoolean(reader.GetOrdinal("Draft")),
-                                DraftDateTime = reader.GetDateTime(reader.GetOrdinal("InsertDateTime")),
+                                DraftDateTime = reader.GetDateTime(reader.GetOrdinal("DraftDateTime")),
                                 Version = reader.GetInt32(reader.GetOrdinal("Version")),
                                 InsertDateTime = reader.GetDateTime(reader.GetOrdinal("InsertDateTime"))
                             });
@@ -373,7 +373,7 @@ namespace BelriVik.Library.DbQuery {
                                 ReportingYear = reader["ReportingYear"].ToString(),
                                 ReportedDateTime = reader.GetDateTime(reader.GetOrdinal("ReportedDateTime")),
                                 Draft = reader.GetBoolean(reader.GetOrdinal("Draft")),
-                                DraftDateTime = reader.GetDateTime(reader.GetOrdinal("InsertDateTime")),
+                                DraftDateTime = reader.GetDateTime(reader.GetOrdinal("DraftDateTime")),
                                 Version = reader.GetInt32(reader.GetOrdinal("Version")),
                                 InsertDateTime = reader.GetDateTime(reader.GetOrdinal("InsertDateTime"))
                             });
@@ -567,7 +567,7 @@ namespace BelriVik.Library.DbQuery {
                                 ReportingYear = reader["ReportingYear"].ToString(),
                                 ReportedDateTime = reader.GetDateTime(reader.GetOrdinal("ReportedDateTime")),
                                 Draft = reader.GetBoolean(reader.GetOrdinal("Draft")),
-                                DraftDateTime = reader.GetDateTime(reader.GetOrdinal("InsertDateTime")),
+                                DraftDateTime = reader.GetDateTime(reader.GetOrdinal("DraftDateTime")),
                                 Version = reader.GetInt32(reader.GetOrdinal("Version")),
                                 InsertDateTime = reader.GetDateTime(reader.GetOrdinal("InsertDateTime"))
                             };
