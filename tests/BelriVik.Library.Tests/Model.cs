@@ -10,7 +10,7 @@ namespace BelriVik.Library.Tests
     {
         public static readonly DateTime Time = new DateTime(2025, 3, 14, 9, 26, 53);
 
-        /// <summary>Strings "Name-tag", whole numbers, true, whole-second times; HfHudCode and ReportingYear as given.</summary>
+        /// <summary>Strings "Name-tag", whole numbers, true for tag "a", whole-second times; HfHudCode and ReportingYear as given.</summary>
         public static T Filled<T>(string hfHudCode, string year, string tag = "a") where T : new()
         {
             var model = new T();
@@ -24,7 +24,7 @@ namespace BelriVik.Library.Tests
                     : property.Name == "ReportingYear" ? year
                     : type == typeof(string) ? $"{property.Name}-{tag}"
                     : type == typeof(int) ? n
-                    : type == typeof(bool) ? (object)true
+                    : type == typeof(bool) ? (object)(tag == "a")
                     : Time.AddMinutes(n));
             }
             return model;
