@@ -41,8 +41,7 @@ public sealed class StandInServer : IDisposable
                 new Thread(() => Serve(client)) { IsBackground = true }.Start();
             }
         }
-        catch (SocketException) { }
-        catch (ObjectDisposedException) { }
+        catch (Exception) { } // stopped
     }
 
     void Serve(TcpClient client)
@@ -65,8 +64,7 @@ public sealed class StandInServer : IDisposable
                     });
                 }
             }
-            catch (IOException) { }
-            catch (ObjectDisposedException) { }
+            catch (Exception) { } // the client went away, or the server stopped: the connection ends
         }
     }
 
