@@ -187,13 +187,8 @@ public sealed class StandInServer : IDisposable
         if (size == 0) return null;
         return (type, size) switch
         {
-            (0x26, 1) => (int)r.ReadByte(),
-            (0x26, 2) => (int)r.ReadInt16(),
             (0x26, 4) => r.ReadInt32(),
-            (0x26, 8) => r.ReadInt64(),
             (0x68, 1) => r.ReadByte() != 0,
-            (0x6D, 4) => (double)r.ReadSingle(),
-            (0x6D, 8) => r.ReadDouble(),
             (0x6F, 8) => new DateTime(1900, 1, 1).AddDays(r.ReadInt32()).AddMilliseconds(Math.Round(r.ReadUInt32() * 10 / 3.0)),
             _ => throw new NotSupportedException($"parameter type 0x{type:X2}"),
         };
@@ -236,8 +231,7 @@ public sealed class StandInServer : IDisposable
     static byte Kind(string declared)
     {
         var type = declared.ToUpperInvariant();
-        return type.Contains("BIT") ? (byte)0x68 : type.Contains("DATETIME") ? (byte)0x6F : type.Contains("INT") ? (byte)0x26
-            : type.Contains("REAL") || type.Contains("FLOA") || type.Contains("DOUB") ? (byte)0x6D : (byte)0xE7;
+        return type.Contains("BIT") ? (byte)0x68 : type.Contains("DATETIME") ? (byte)0x6F : type.Contains("INT") ? (byte)0x26 : (byte)0xE7;
     }
 
     static byte Size(byte kind) => kind switch { 0x68 => 1, 0x26 => 4, _ => 8 };
@@ -258,7 +252,6 @@ public sealed class StandInServer : IDisposable
                 break;
             case 0x68: w.Write((byte)1); w.Write((byte)(Convert.ToInt64(value, CultureInfo.InvariantCulture) != 0 ? 1 : 0)); break;
             case 0x26: w.Write((byte)4); w.Write(Convert.ToInt32(value, CultureInfo.InvariantCulture)); break;
-            case 0x6D: w.Write((byte)8); w.Write(Convert.ToDouble(value, CultureInfo.InvariantCulture)); break;
             default:
                 var time = SqlEngine.ToDateTime(value);
                 w.Write((byte)8);
