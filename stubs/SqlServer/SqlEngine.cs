@@ -55,13 +55,11 @@ public sealed class SqlEngine : IDisposable
             var call = Regex.Match(sql, @"^\s*(?:EXEC(?:UTE)?\s+)?(\w+)((?:\s*,?\s*@\w+)*)\s*;?\s*$", Ci);
             if (call.Success && _procedures.TryGetValue(call.Groups[1].Value, out var proc))
             {
-                var args = Regex.Matches(call.Groups[2].Value, @"@\w+").Select(m => Argument(parameters, m.Value)).ToArray();
-                if (args.Length != proc.Parameters.Length)
-                    throw new SqlServerError(201, $"Procedure or function '{call.Groups[1].Value}' expects {proc.Parameters.Length} parameters, {args.Length} were given.");
+                var args = Regex.Matches(call.Groups[2].Value, @"@\w+").Select(m => Argument(parameters, m.Value));
                 parameters = proc.Parameters.Zip(args).ToDictionary(p => p.First, p => p.Second);
                 sql = Translate(proc.Body);
             }
-            return Statements(sql).Select(statement => Run(statement, parameters)).ToList();
+            return sql.Split(';', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).Select(statement => Run(statement, parameters)).ToList();
         }
     }
 
@@ -100,25 +98,8 @@ public sealed class SqlEngine : IDisposable
         return Regex.Replace(sql, @"\bISNULL\s*\(", "IFNULL(", Ci);
     }
 
-    /// <summary>Splits at semicolons outside string literals.</summary>
-    static IEnumerable<string> Statements(string sql)
-    {
-        int start = 0;
-        bool quoted = false;
-        for (int i = 0; i <= sql.Length; i++)
-        {
-            if (i < sql.Length && sql[i] == '\'') quoted = !quoted;
-            if (i == sql.Length || (sql[i] == ';' && !quoted))
-            {
-                var statement = sql[start..i].Trim();
-                if (statement.Length > 0) yield return statement;
-                start = i + 1;
-            }
-        }
-    }
-
     public static DateTime ToDateTime(object value) =>
-        value is DateTime d ? d : DateTime.Parse(Convert.ToString(value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+        DateTime.Parse((string)value, CultureInfo.InvariantCulture);
 
     public void Dispose() => _db.Dispose();
 }
