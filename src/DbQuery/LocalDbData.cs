@@ -16,7 +16,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<DischargesERDbModel> ojbList = null;
 
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
                 StringBuilder sbSqlQuery = new StringBuilder();
                 sbSqlQuery.Append("SELECT * FROM REPORTS..tbDohDischargesER ");
@@ -66,7 +66,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<DischargesERDbModel> ojbList = null;
 
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
                 StringBuilder sbSqlQuery = new StringBuilder();
                 if (_fetchDataSource == "SP")
@@ -114,7 +114,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesERDbModel dbObj = null;
 
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
                 StringBuilder sbSqlQuery = new StringBuilder();
                 sbSqlQuery.Append("SELECT * FROM REPORTS..tbDohDischargesER ");
@@ -163,7 +163,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesERDbModel dbObj = new DischargesERDbModel();
 
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
                 StringBuilder sbSqlQuery = new StringBuilder();
                 sbSqlQuery.Append("SELECT * FROM REPORTS..tbDohDischargesER ");
@@ -212,7 +212,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesERDbModel dbObj = new DischargesERDbModel();
 
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
                 StringBuilder sbSqlQuery = new StringBuilder();
                 sbSqlQuery.Append("SELECT * FROM REPORTS..tbDohDischargesER ");
@@ -260,7 +260,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
                 StringBuilder sbSqlQuery = new StringBuilder();
 
@@ -297,7 +297,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
                 StringBuilder sbSqlQery = new StringBuilder();
 
@@ -349,7 +349,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<DischargesEVDbModel> ojbList = null;
 
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
                 StringBuilder sbSqlQuery = new StringBuilder();
                 sbSqlQuery.Append("SELECT * FROM REPORTS..tbDohDischargesEV ");
@@ -399,7 +399,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<DischargesEVDbModel> ojbList = null;
 
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
                 StringBuilder sbSqlQuery = new StringBuilder();
                 sbSqlQuery.Append("SELECT * FROM REPORTS..tbDohDischargesEV ");
@@ -450,7 +450,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesEVDbModel dishargeEV = null;
 
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
                 StringBuilder sbSqlQuery = new StringBuilder();
                 sbSqlQuery.Append("SELECT * FROM REPORTS..tbDohDischargesEV ");
@@ -500,7 +500,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesEVDbModel dishargeEV = new DischargesEVDbModel();
 
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
                 StringBuilder sbSqlQuery = new StringBuilder();
                 sbSqlQuery.Append("SELECT * FROM REPORTS..tbDohDischargesEV ");
@@ -550,7 +550,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesEVDbModel ojbList = null;
 
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
                 StringBuilder sbSqlQuery = new StringBuilder();
                 if (_fetchDataSource == "SP")
@@ -597,7 +597,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
                 StringBuilder sbSqlQuery = new StringBuilder();
 
@@ -634,7 +634,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
                 StringBuilder sbSqlQery = new StringBuilder();
 
@@ -650,7 +650,7 @@ namespace BelriVik.Library.DbQuery
                 sbSqlQery.Append(string.Format("DraftDateTime = @DraftDateTime, "));
                 sbSqlQery.Append(string.Format("Version = @Version, "));
                 sbSqlQery.Append(string.Format("InsertDateTime = @InsertDateTime "));
-                sbSqlQery.Append(string.Format("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear"));
+                sbSqlQery.Append(string.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
 
                 SqlCommand cmd = new SqlCommand(sbSqlQery.ToString(), cnn);
                 cmd.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
@@ -664,6 +664,7 @@ namespace BelriVik.Library.DbQuery
                 cmd.Parameters.AddWithValue("@DraftDateTime", dbObj.DraftDateTime);
                 cmd.Parameters.AddWithValue("@Version", dbObj.Version);
                 cmd.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
+                cmd.Parameters.AddWithValue("@Id", dbObj.Id);
 
                 var result = cmd.ExecuteNonQuery();
                 cnn.Close();

@@ -34,10 +34,13 @@ namespace BelriVik.Library.Tests
             Model.Same(entry, byYear(db, Year), columns);
             if (byKey != null) Model.Same(entry, byKey(db, entry), columns);
 
+            var other = Model.Filled<T>(Hospital, Year, "other");
+            int otherId = add(db, other);
             var changed = Model.Filled<T>(Hospital, Year, "changed");
             typeof(T).GetProperty("Id").SetValue(changed, id);
             Assert.Equal(id, update(db, changed));
             Model.Same(changed, byId(db, id), columns);
+            Model.Same(other, byId(db, otherId), columns);
 
             foreach (var source in new[] { "TABLE", "SP" })
                 EmrFigures(emrRow, emr(new LocalDbData(ConnectionString, source), Year));

@@ -15,7 +15,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<OperationsDeathsDbModel> dataList = null;
 
-                var conn = new SqlConnection(_connectionString);
+                using var conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 var commandString = new StringBuilder();
@@ -75,7 +75,7 @@ namespace BelriVik.Library.DbQuery
             {
                 OperationsDeathsDbModel data = null;
 
-                var conn = new SqlConnection(_connectionString);
+                using var conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 var commandString = new StringBuilder();
@@ -133,7 +133,7 @@ namespace BelriVik.Library.DbQuery
             {
                 OperationsDeathsDbModel data = new OperationsDeathsDbModel();
 
-                var conn = new SqlConnection(_connectionString);
+                using var conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 var commandString = new StringBuilder();
@@ -192,7 +192,7 @@ namespace BelriVik.Library.DbQuery
             {
                 OperationsDeathsDbModel dataList = null;
 
-                var conn = new SqlConnection(_connectionString);
+                using var conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 var commandString = new StringBuilder();
@@ -252,7 +252,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                var conn = new SqlConnection(_connectionString);
+                using var conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 var commandString = new StringBuilder();
@@ -297,7 +297,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                var conn = new SqlConnection(_connectionString);
+                using var conn = new SqlConnection(_connectionString);
                 conn.Open();
                 var commandString = new StringBuilder();
                 commandString.Append("UPDATE REPORTS..tbDohOperationsDeaths ");
@@ -322,7 +322,7 @@ namespace BelriVik.Library.DbQuery
                 commandString.Append(string.Format("DraftDateTime = @DraftDateTime, "));
                 commandString.Append(string.Format("Version = @Version, "));
                 commandString.Append(string.Format("InsertDateTime = @InsertDateTime "));
-                commandString.Append(string.Format("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear"));
+                commandString.Append(string.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
                 var cmd = new SqlCommand(commandString.ToString(), conn);
                 cmd.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
                 cmd.Parameters.AddWithValue("@TotalDeaths", dbObj.TotalDeaths);
@@ -345,6 +345,7 @@ namespace BelriVik.Library.DbQuery
                 cmd.Parameters.AddWithValue("@DraftDateTime", dbObj.DraftDateTime);
                 cmd.Parameters.AddWithValue("@Version", dbObj.Version);
                 cmd.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
+                cmd.Parameters.AddWithValue("@Id", dbObj.Id);
                 var results = cmd.ExecuteNonQuery();
                 conn.Close();
                 return dbObj.Id;
@@ -361,7 +362,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<OperationsHAIDbModel> dataList = new List<OperationsHAIDbModel>();
 
-                var conn = new SqlConnection(_connectionString);
+                using var conn = new SqlConnection(_connectionString);
                 conn.Open();
                 var commandString = new StringBuilder();
                 commandString.Append("SELECT * FROM REPORTS..tbDohOperationsHAI ");
@@ -419,7 +420,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<OperationsHAIDbModel> dataList = new List<OperationsHAIDbModel>();
 
-                var conn = new SqlConnection(_connectionString);
+                using var conn = new SqlConnection(_connectionString);
                 conn.Open();
                 var commandString = new StringBuilder();
                 commandString.Append("SELECT * FROM REPORTS..tbDohOperationsHAI ");
@@ -478,7 +479,7 @@ namespace BelriVik.Library.DbQuery
             {
                 OperationsHAIDbModel data = null;
 
-                var conn = new SqlConnection(_connectionString);
+                using var conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 var commandString = new StringBuilder();
@@ -537,7 +538,7 @@ namespace BelriVik.Library.DbQuery
             {
                 OperationsHAIDbModel data = new OperationsHAIDbModel();
 
-                var conn = new SqlConnection(_connectionString);
+                using var conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 var commandString = new StringBuilder();

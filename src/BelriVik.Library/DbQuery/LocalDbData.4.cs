@@ -16,7 +16,7 @@ namespace BelriVik.Library.DbQuery
                 OperationsHAIDbModel model = null;
 
                 //SQL Database connection
-                SqlConnection connection = new SqlConnection(_connectionString);
+                using SqlConnection connection = new SqlConnection(_connectionString);
                 connection.Open();
 
                 //SQL commands
@@ -85,7 +85,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 //SQL Database connection
-                SqlConnection connection = new SqlConnection(_connectionString);
+                using SqlConnection connection = new SqlConnection(_connectionString);
                 connection.Open();
 
                 //SQL commands
@@ -139,7 +139,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 //SQL Database connection
-                SqlConnection connection = new SqlConnection(_connectionString);
+                using SqlConnection connection = new SqlConnection(_connectionString);
                 connection.Open();
 
                 //SQL commands
@@ -167,7 +167,7 @@ namespace BelriVik.Library.DbQuery
                 query.Append(string.Format("DraftDateTime = @DraftDateTime, "));
                 query.Append(string.Format("Version = @Version, "));
                 query.Append(string.Format("InsertDateTime = @InsertDateTime "));
-                query.Append(string.Format("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear"));
+                query.Append(string.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
 
                 SqlCommand command = new SqlCommand(query.ToString(), connection);
                 command.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
@@ -192,6 +192,7 @@ namespace BelriVik.Library.DbQuery
                 command.Parameters.AddWithValue("@DraftDateTime", dbObj.DraftDateTime);
                 command.Parameters.AddWithValue("@Version", dbObj.Version);
                 command.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
+                command.Parameters.AddWithValue("@Id", dbObj.Id);
 
                 //Execute query command
                 int result = command.ExecuteNonQuery();
@@ -214,7 +215,7 @@ namespace BelriVik.Library.DbQuery
                 List<OperationsMajorOptDbModel> modelList = null;
 
                 //SQL Database connection
-                SqlConnection connection = new SqlConnection(_connectionString);
+                using SqlConnection connection = new SqlConnection(_connectionString);
                 connection.Open();
 
                 //SQL commands
@@ -272,7 +273,7 @@ namespace BelriVik.Library.DbQuery
                 List<OperationsMajorOptDbModel> modelList = null;
 
                 //SQL Database connection
-                SqlConnection connection = new SqlConnection(_connectionString);
+                using SqlConnection connection = new SqlConnection(_connectionString);
                 connection.Open();
 
                 //SQL commands
@@ -331,7 +332,7 @@ namespace BelriVik.Library.DbQuery
                 List<OperationsMajorOptDbModel> modelList = null;
 
                 //SQL Database connection
-                SqlConnection connection = new SqlConnection(_connectionString);
+                using SqlConnection connection = new SqlConnection(_connectionString);
                 connection.Open();
 
                 //SQL commands
@@ -392,7 +393,7 @@ namespace BelriVik.Library.DbQuery
                 OperationsMajorOptDbModel model = null;
 
                 //SQL Database connection
-                SqlConnection connection = new SqlConnection(_connectionString);
+                using SqlConnection connection = new SqlConnection(_connectionString);
                 connection.Open();
 
                 //SQL commands
@@ -449,7 +450,7 @@ namespace BelriVik.Library.DbQuery
                 OperationsMajorOptDbModel model = new OperationsMajorOptDbModel();
 
                 //SQL Database connection
-                SqlConnection connection = new SqlConnection(_connectionString);
+                using SqlConnection connection = new SqlConnection(_connectionString);
                 connection.Open();
 
                 //SQL commands
@@ -507,7 +508,7 @@ namespace BelriVik.Library.DbQuery
                 OperationsMajorOptDbModel model = new OperationsMajorOptDbModel();
 
                 //SQL Database connection
-                SqlConnection connection = new SqlConnection(_connectionString);
+                using SqlConnection connection = new SqlConnection(_connectionString);
                 connection.Open();
 
                 //SQL commands
@@ -564,7 +565,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 //SQL Database connection
-                SqlConnection connection = new SqlConnection(_connectionString);
+                using SqlConnection connection = new SqlConnection(_connectionString);
                 connection.Open();
 
                 //SQL commands
@@ -606,7 +607,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 //SQL Database connection
-                SqlConnection connection = new SqlConnection(_connectionString);
+                using SqlConnection connection = new SqlConnection(_connectionString);
                 connection.Open();
 
                 //SQL commands
@@ -658,7 +659,7 @@ namespace BelriVik.Library.DbQuery
                 List<OperationsMinorOptDbModel> modelList = null;
 
                 //SQL Database connection
-                SqlConnection connection = new SqlConnection(_connectionString);
+                using SqlConnection connection = new SqlConnection(_connectionString);
                 connection.Open();
 
                 //SQL commands
@@ -716,7 +717,7 @@ namespace BelriVik.Library.DbQuery
                 List<OperationsMinorOptDbModel> modelList = null;
 
                 //SQL Database connection
-                SqlConnection connection = new SqlConnection(_connectionString);
+                using SqlConnection connection = new SqlConnection(_connectionString);
                 connection.Open();
 
                 //SQL commands

@@ -18,7 +18,7 @@ namespace BelriVik.Library.DbQuery
             {
                 QualityManagementDbModel toReturn = new QualityManagementDbModel();
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -75,7 +75,7 @@ namespace BelriVik.Library.DbQuery
             {
                 QualityManagementDbModel toReturn = new QualityManagementDbModel();
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -135,7 +135,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
                 StringBuilder sbQuery = new StringBuilder();
 
@@ -168,7 +168,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
                 StringBuilder sbQuery = new StringBuilder();
 
@@ -201,7 +201,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
                 StringBuilder sbQuery = new StringBuilder();
 
@@ -231,7 +231,7 @@ namespace BelriVik.Library.DbQuery
             {
                 RememberUserDbModel toReturn = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -282,7 +282,7 @@ namespace BelriVik.Library.DbQuery
             {
                 UserAccountDbModel toReturn = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -338,7 +338,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<RevenuesDbModel> toReturn = new List<RevenuesDbModel>();
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -397,7 +397,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<RevenuesDbModel> toReturn = new List<RevenuesDbModel>();
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -458,7 +458,7 @@ namespace BelriVik.Library.DbQuery
             {
                 RevenuesDbModel toReturn = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -516,7 +516,7 @@ namespace BelriVik.Library.DbQuery
             {
                 RevenuesDbModel toReturn = new RevenuesDbModel();
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -576,7 +576,7 @@ namespace BelriVik.Library.DbQuery
             {
                 RevenuesDbModel toReturn = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -635,7 +635,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -685,7 +685,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -708,7 +708,7 @@ namespace BelriVik.Library.DbQuery
                 sbQuery.Append("DraftDateTime = @DraftDateTime, ");
                 sbQuery.Append("Version = @Version, ");
                 sbQuery.Append("InsertDateTime = @InsertDateTime ");
-                sbQuery.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
+                sbQuery.Append("WHERE HfHudCode IS NOT NULL AND Id = @Id");
 
                 SqlCommand commSql = new SqlCommand(sbQuery.ToString(), conn);
 
@@ -728,6 +728,7 @@ namespace BelriVik.Library.DbQuery
                 commSql.Parameters.AddWithValue("@DraftDateTime", dbObj.DraftDateTime);
                 commSql.Parameters.AddWithValue("@Version", dbObj.Version);
                 commSql.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
+                commSql.Parameters.AddWithValue("@Id", dbObj.Id);
 
                 int iAffected = commSql.ExecuteNonQuery();
 

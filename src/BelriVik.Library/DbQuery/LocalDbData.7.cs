@@ -20,7 +20,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 StaffingPatternOthersDbModel dbObj = new StaffingPatternOthersDbModel();
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
 
                 StringBuilder sb = new StringBuilder();
@@ -72,7 +72,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 StaffingPatternOthersDbModel dbObj = new StaffingPatternOthersDbModel();
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
 
                 StringBuilder sb = new StringBuilder();
@@ -125,7 +125,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
 
                 StringBuilder sb = new StringBuilder();
@@ -165,7 +165,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
 
                 StringBuilder sb = new StringBuilder();
@@ -221,7 +221,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
 
                 StringBuilder sb = new StringBuilder();
@@ -257,7 +257,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 List<DohReportsDbModel> lst = null;
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
 
                 StringBuilder sb = new StringBuilder();
@@ -296,7 +296,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 SubmittedReportDbModel dbObj = new SubmittedReportDbModel();
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
 
                 StringBuilder sb = new StringBuilder();
@@ -346,7 +346,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 List<SummaryOfPatientsDbModel> lst = null;
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
 
                 StringBuilder sb = new StringBuilder();
@@ -397,7 +397,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 List<SummaryOfPatientsDbModel> lst = null;
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
 
                 StringBuilder sb = new StringBuilder();
@@ -449,7 +449,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
 
                 StringBuilder sb = new StringBuilder();
@@ -488,7 +488,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
 
                 StringBuilder sb = new StringBuilder();
@@ -509,7 +509,7 @@ namespace BelriVik.Library.DbQuery
                 sb.Append(String.Format("DraftDateTime = @DraftDateTime, "));
                 sb.Append(String.Format("Version = @Version, "));
                 sb.Append(String.Format("InsertDateTime = @InsertDateTime "));
-                sb.Append(String.Format("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear"));
+                sb.Append(String.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
 
 
                 SqlCommand cmd = new SqlCommand(sb.ToString(), cnn);
@@ -528,6 +528,7 @@ namespace BelriVik.Library.DbQuery
                 cmd.Parameters.AddWithValue("@DraftDateTime", dbObj.DraftDateTime);
                 cmd.Parameters.AddWithValue("@Version", dbObj.Version);
                 cmd.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
+                cmd.Parameters.AddWithValue("@Id", dbObj.Id);
                 int rtn = cmd.ExecuteNonQuery();
                 cnn.Close();
                 return dbObj.Id;
@@ -540,7 +541,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 SummaryOfPatientsDbModel dbObj = null;
-                SqlConnection cnn = new SqlConnection(_connectionString);
+                using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
 
                 StringBuilder sb = new StringBuilder();

@@ -81,7 +81,7 @@ namespace BelriVik.Library.DbQuery
                 s.Append(String.Format("DraftDateTime = @DraftDateTime, "));
                 s.Append(String.Format("Version = @Version, "));
                 s.Append(String.Format("InsertDateTime = @InsertDateTime "));
-                s.Append(String.Format("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear"));
+                s.Append(String.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
 
                 SqlCommand command = new SqlCommand(s.ToString(), conn);
                 command.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
@@ -100,6 +100,7 @@ namespace BelriVik.Library.DbQuery
                 command.Parameters.AddWithValue("@DraftDateTime", dbObj.DraftDateTime);
                 command.Parameters.AddWithValue("@Version", dbObj.Version);
                 command.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
+                command.Parameters.AddWithValue("@Id", dbObj.Id);
 
                 int result = command.ExecuteNonQuery();
 

@@ -17,7 +17,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<DischargesMorbidityDbModel> dobList = null;
 
-                var conn = new SqlConnection(_connectionString);
+                using var conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder queryStr = new StringBuilder();
@@ -107,7 +107,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<DischargesMorbidityDbModel> dobList = null;
 
-                var conn = new SqlConnection(_connectionString);
+                using var conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder queryStr = new StringBuilder();
@@ -197,7 +197,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 List<DischargesMorbidityDbModel> dobList = null;
-                var conn = new SqlConnection(_connectionString);
+                using var conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder queryStr = new StringBuilder();
@@ -287,7 +287,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                var conn = new SqlConnection(_connectionString);
+                using var conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder insertQuery = new StringBuilder();
@@ -366,7 +366,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                var conn = new SqlConnection(_connectionString);
+                using var conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder updateQuery = new StringBuilder();
@@ -489,7 +489,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesMorbidityDbModel dob = null;
 
-                var conn = new SqlConnection(_connectionString);
+                using var conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder queryStr = new StringBuilder();
@@ -575,7 +575,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesMorbidityDbModel dob = new DischargesMorbidityDbModel();
 
-                var conn = new SqlConnection(_connectionString);
+                using var conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder queryStr = new StringBuilder();

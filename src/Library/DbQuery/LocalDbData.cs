@@ -19,7 +19,7 @@ namespace BelriVik.Library.DbQuery {
             {
                 System.Collections.Generic.List<BedCapacityDbModel> dbObjList = null;
 
-                SqlConnection sqlConnection = new SqlConnection(_connectionString);
+                using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
 
                 StringBuilder sqlString = new StringBuilder();
@@ -72,7 +72,7 @@ namespace BelriVik.Library.DbQuery {
             {
                 System.Collections.Generic.List<BedCapacityDbModel> dbObjList = null;
 
-                SqlConnection sqlConnection = new SqlConnection(_connectionString);
+                using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
 
                 StringBuilder sqlString = new StringBuilder();
@@ -124,7 +124,7 @@ namespace BelriVik.Library.DbQuery {
         {
             try
             {
-                SqlConnection sqlConnection = new SqlConnection(_connectionString);
+                using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
 
                 StringBuilder sqlString = new StringBuilder();
@@ -165,7 +165,7 @@ namespace BelriVik.Library.DbQuery {
         {
             try
             {
-                SqlConnection sqlConnection = new SqlConnection(_connectionString);
+                using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
 
                 StringBuilder sqlString = new StringBuilder();
@@ -180,7 +180,7 @@ namespace BelriVik.Library.DbQuery {
                 sqlString.Append(string.Format("DraftDateTime = @DraftDateTime, "));
                 sqlString.Append(string.Format("Version = @Version, "));
                 sqlString.Append(string.Format("InsertDateTime = @InsertDateTime "));
-                sqlString.Append(string.Format("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear"));
+                sqlString.Append(string.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
 
                 SqlCommand cmd = new SqlCommand(sqlString.ToString(), sqlConnection);
 
@@ -194,6 +194,7 @@ namespace BelriVik.Library.DbQuery {
                 cmd.Parameters.AddWithValue("@DraftDateTime", dbObj.DraftDateTime);
                 cmd.Parameters.AddWithValue("@Version", dbObj.Version);
                 cmd.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
+                cmd.Parameters.AddWithValue("@Id", dbObj.Id);
 
                 int result = cmd.ExecuteNonQuery();
                 sqlConnection.Close();
@@ -215,7 +216,7 @@ namespace BelriVik.Library.DbQuery {
             {
                 BedCapacityDbModel dbObj = null;
 
-                SqlConnection sqlConnection = new SqlConnection(_connectionString);
+                using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
 
                 StringBuilder sqlString = new StringBuilder();
@@ -267,7 +268,7 @@ namespace BelriVik.Library.DbQuery {
             {
                 BedCapacityDbModel dbObj = new BedCapacityDbModel();
 
-                SqlConnection sqlConnection = new SqlConnection(_connectionString);
+                using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
 
                 StringBuilder sqlString = new StringBuilder();
@@ -319,7 +320,7 @@ namespace BelriVik.Library.DbQuery {
             {
                 BedCapacityDbModel dbObj = null;
 
-                SqlConnection sqlConnection = new SqlConnection(_connectionString);
+                using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
 
                 StringBuilder sqlString = new StringBuilder();
@@ -373,7 +374,7 @@ namespace BelriVik.Library.DbQuery {
             {
                 System.Collections.Generic.List<DischargesNumberDeliveriesDbModel> dbObjList = null;
 
-                SqlConnection sqlConnection = new SqlConnection(_connectionString);
+                using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
 
                 StringBuilder sqlString = new StringBuilder();
@@ -427,7 +428,7 @@ namespace BelriVik.Library.DbQuery {
             {
                 System.Collections.Generic.List<DischargesNumberDeliveriesDbModel> dbObjList = null;
 
-                SqlConnection sqlConnection = new SqlConnection(_connectionString);
+                using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
 
                 StringBuilder sqlString = new StringBuilder();
@@ -480,7 +481,7 @@ namespace BelriVik.Library.DbQuery {
         {
             try
             {
-                SqlConnection sqlConnection = new SqlConnection(_connectionString);
+                using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
 
                 StringBuilder sqlString = new StringBuilder();
@@ -522,7 +523,7 @@ namespace BelriVik.Library.DbQuery {
         {
             try
             {
-                SqlConnection sqlConnection = new SqlConnection(_connectionString);
+                using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
 
                 StringBuilder sqlString = new StringBuilder();
@@ -538,7 +539,7 @@ namespace BelriVik.Library.DbQuery {
                 sqlString.Append(string.Format("DraftDateTime = @DraftDateTime, "));
                 sqlString.Append(string.Format("Version = @Version, "));
                 sqlString.Append(string.Format("InsertDateTime = @InsertDateTime "));
-                sqlString.Append(string.Format("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear"));
+                sqlString.Append(string.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
 
                 SqlCommand cmd = new SqlCommand(sqlString.ToString(), sqlConnection);
 
@@ -553,6 +554,7 @@ namespace BelriVik.Library.DbQuery {
                 cmd.Parameters.AddWithValue("@DraftDateTime", dbObj.DraftDateTime);
                 cmd.Parameters.AddWithValue("@Version", dbObj.Version);
                 cmd.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
+                cmd.Parameters.AddWithValue("@Id", dbObj.Id);
 
                 int result = cmd.ExecuteNonQuery();
                 sqlConnection.Close();
@@ -574,7 +576,7 @@ namespace BelriVik.Library.DbQuery {
             {
                 DischargesNumberDeliveriesDbModel dbObj = null;
 
-                SqlConnection sqlConnection = new SqlConnection(_connectionString);
+                using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
 
                 StringBuilder sqlString = new StringBuilder();
@@ -627,7 +629,7 @@ namespace BelriVik.Library.DbQuery {
             {
                 DischargesNumberDeliveriesDbModel dbObj = new DischargesNumberDeliveriesDbModel();
 
-                SqlConnection sqlConnection = new SqlConnection(_connectionString);
+                using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
 
                 StringBuilder sqlString = new StringBuilder();
@@ -680,7 +682,7 @@ namespace BelriVik.Library.DbQuery {
             {
                 DischargesNumberDeliveriesDbModel dbObj = null;
 
-                SqlConnection sqlConnection = new SqlConnection(_connectionString);
+                using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
 
                 StringBuilder sqlString = new StringBuilder();
@@ -735,7 +737,7 @@ namespace BelriVik.Library.DbQuery {
             {
                 System.Collections.Generic.List<DischargesERDbModel> dbObj = null;
 
-                SqlConnection sqlConnection = new SqlConnection(_connectionString);
+                using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
 
                 StringBuilder sqlString = new StringBuilder();

@@ -15,7 +15,7 @@ namespace BelriVik.Library.DbQuery {
             {
                 OperationsMortalityDeathsDbModel data = new OperationsMortalityDeathsDbModel();
 
-                SqlConnection ConnMED = new SqlConnection(_connectionString);
+                using SqlConnection ConnMED = new SqlConnection(_connectionString);
                 ConnMED.Open();
 
                 StringBuilder sbsq = new StringBuilder();
@@ -96,7 +96,7 @@ namespace BelriVik.Library.DbQuery {
         {
             try
             {
-                SqlConnection ConnMED = new SqlConnection(_connectionString);
+                using SqlConnection ConnMED = new SqlConnection(_connectionString);
                 ConnMED.Open();
 
                 StringBuilder sb = new StringBuilder();
@@ -172,7 +172,7 @@ namespace BelriVik.Library.DbQuery {
         {
             try
             {
-                SqlConnection ConnMED = new SqlConnection(_connectionString);
+                using SqlConnection ConnMED = new SqlConnection(_connectionString);
                 ConnMED.Open();
                 StringBuilder sb = new StringBuilder();
 
@@ -290,7 +290,7 @@ namespace BelriVik.Library.DbQuery {
             {
                 List<QualityManagementDbModel> arrObj = null;
 
-                SqlConnection ConnMED = new SqlConnection(this._connectionString);
+                using SqlConnection ConnMED = new SqlConnection(this._connectionString);
                 ConnMED.Open();
 
                 StringBuilder sbsq = new StringBuilder();
@@ -343,7 +343,7 @@ namespace BelriVik.Library.DbQuery {
             {
                 List<QualityManagementDbModel> arrObj = null;
 
-                SqlConnection ConnMED = new SqlConnection(this._connectionString);
+                using SqlConnection ConnMED = new SqlConnection(this._connectionString);
                 ConnMED.Open();
 
                 StringBuilder sbsq = new StringBuilder();
@@ -397,7 +397,7 @@ namespace BelriVik.Library.DbQuery {
             {
                 List<QualityManagementDbModel> arrObj = null;
 
-                SqlConnection ConnMED = new SqlConnection(this._connectionString);
+                using SqlConnection ConnMED = new SqlConnection(this._connectionString);
                 ConnMED.Open();
 
                 StringBuilder sbsq = new StringBuilder();
@@ -448,7 +448,7 @@ namespace BelriVik.Library.DbQuery {
         {
             try
             {
-                SqlConnection ConnMED = new SqlConnection(_connectionString);
+                using SqlConnection ConnMED = new SqlConnection(_connectionString);
                 ConnMED.Open();
 
                 StringBuilder sb = new StringBuilder();
@@ -488,7 +488,7 @@ namespace BelriVik.Library.DbQuery {
         {
             try
             {
-                SqlConnection ConnMED = new SqlConnection(_connectionString);
+                using SqlConnection ConnMED = new SqlConnection(_connectionString);
                 ConnMED.Open();
                 StringBuilder sb = new StringBuilder();
 
@@ -539,7 +539,7 @@ namespace BelriVik.Library.DbQuery {
             try {
                 QualityManagementDbModel data = null;
 
-                SqlConnection ConnMED = new SqlConnection(_connectionString);
+                using SqlConnection ConnMED = new SqlConnection(_connectionString);
                 ConnMED.Open();
 
                 StringBuilder sbsq = new StringBuilder();

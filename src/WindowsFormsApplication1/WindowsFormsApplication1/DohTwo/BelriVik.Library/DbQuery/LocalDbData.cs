@@ -17,7 +17,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<OperationsMinorOptDbModel> dbObj = null;
 
-                SqlConnection cons = new SqlConnection(_connectionString);
+                using SqlConnection cons = new SqlConnection(_connectionString);
                 cons.Open();
 
                 StringBuilder strSQL = new StringBuilder();
@@ -71,7 +71,7 @@ namespace BelriVik.Library.DbQuery
             {
                 OperationsMinorOptDbModel dbObj = null;
 
-                SqlConnection cons = new SqlConnection(_connectionString);
+                using SqlConnection cons = new SqlConnection(_connectionString);
                 cons.Open();
 
                 StringBuilder strSQL = new StringBuilder();
@@ -120,7 +120,7 @@ namespace BelriVik.Library.DbQuery
             {
                 OperationsMinorOptDbModel dbObj = new OperationsMinorOptDbModel();
 
-                SqlConnection cons = new SqlConnection(_connectionString);
+                using SqlConnection cons = new SqlConnection(_connectionString);
                 cons.Open();
 
                 StringBuilder strSQL = new StringBuilder();
@@ -170,7 +170,7 @@ namespace BelriVik.Library.DbQuery
             {
                 OperationsMinorOptDbModel dbObj = new OperationsMinorOptDbModel();
 
-                SqlConnection cons = new SqlConnection(_connectionString);
+                using SqlConnection cons = new SqlConnection(_connectionString);
                 cons.Open();
 
                 StringBuilder strSQL = new StringBuilder();
@@ -219,7 +219,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection cons = new SqlConnection(_connectionString);
+                using SqlConnection cons = new SqlConnection(_connectionString);
                 cons.Open();
 
                 StringBuilder strSQL = new StringBuilder();
@@ -255,7 +255,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection cons = new SqlConnection(_connectionString);
+                using SqlConnection cons = new SqlConnection(_connectionString);
                 cons.Open();
 
                 StringBuilder strSQL = new StringBuilder();
@@ -302,7 +302,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<OperationsMortalityDeathsDbModel> dbObj = null;
 
-                SqlConnection cons = new SqlConnection(_connectionString);
+                using SqlConnection cons = new SqlConnection(_connectionString);
                 cons.Open();
 
                 StringBuilder strSQL = new StringBuilder();
@@ -387,7 +387,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<OperationsMortalityDeathsDbModel> dbObj = null;
 
-                SqlConnection cons = new SqlConnection(_connectionString);
+                using SqlConnection cons = new SqlConnection(_connectionString);
                 cons.Open();
 
                 StringBuilder strSQL = new StringBuilder();
@@ -474,7 +474,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<OperationsMortalityDeathsDbModel> dbObj = null;
 
-                SqlConnection cons = new SqlConnection(_connectionString);
+                using SqlConnection cons = new SqlConnection(_connectionString);
                 cons.Open();
                 StringBuilder strSQL = new StringBuilder();
                 if (_fetchDataSource == "SP")
@@ -561,7 +561,7 @@ namespace BelriVik.Library.DbQuery
             {
                 OperationsMortalityDeathsDbModel dbObj = null;
 
-                SqlConnection cons = new SqlConnection(_connectionString);
+                using SqlConnection cons = new SqlConnection(_connectionString);
                 cons.Open();
 
                 StringBuilder strSQL = new StringBuilder();
@@ -645,7 +645,7 @@ namespace BelriVik.Library.DbQuery
             {
                 OperationsMortalityDeathsDbModel dbObj = new OperationsMortalityDeathsDbModel();
 
-                SqlConnection cons = new SqlConnection(_connectionString);
+                using SqlConnection cons = new SqlConnection(_connectionString);
                 cons.Open();
 
                 StringBuilder strSQL = new StringBuilder();

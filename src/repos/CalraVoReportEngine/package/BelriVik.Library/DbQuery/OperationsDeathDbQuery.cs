@@ -91,7 +91,7 @@ namespace BelriVik.Library.DbQuery
                 sb.Append(string.Format("DraftDateTime = @DraftDateTime, "));
                 sb.Append(string.Format("Version = @Version, "));
                 sb.Append(string.Format("InsertDateTime = @InsertDateTime "));
-                sb.Append(string.Format("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear"));
+                sb.Append(string.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
 
                 SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
 
@@ -115,6 +115,7 @@ namespace BelriVik.Library.DbQuery
                 cmd.Parameters.AddWithValue("@DraftDateTime", dbObj.DraftDateTime);
                 cmd.Parameters.AddWithValue("@Version", dbObj.Version);
                 cmd.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
+                cmd.Parameters.AddWithValue("@Id", dbObj.Id);
 
                 int rowAffected = cmd.ExecuteNonQuery();
                 conn.Close();
@@ -340,7 +341,7 @@ namespace BelriVik.Library.DbQuery
                 sb.Append(string.Format("DraftDateTime = @DraftDateTime, "));
                 sb.Append(string.Format("Version = @Version, "));
                 sb.Append(string.Format("InsertDateTime = @InsertDateTime "));
-                sb.Append(string.Format("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear"));
+                sb.Append(string.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
 
                 SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
 
@@ -362,6 +363,7 @@ namespace BelriVik.Library.DbQuery
                 cmd.Parameters.AddWithValue("@DraftDateTime", dbObj.DraftDateTime);
                 cmd.Parameters.AddWithValue("@Version", dbObj.Version);
                 cmd.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
+                cmd.Parameters.AddWithValue("@Id", dbObj.Id);
 
                 int rowAffected = cmd.ExecuteNonQuery();
                 conn.Close();
