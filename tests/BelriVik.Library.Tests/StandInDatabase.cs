@@ -2,6 +2,7 @@ using System;
 using System.Data.SqlClient;
 using System.IO;
 using SqlServerStandIn;
+using Xunit;
 
 namespace BelriVik.Library.Tests
 {
@@ -29,6 +30,16 @@ namespace BelriVik.Library.Tests
                 connection.Open();
                 command.ExecuteNonQuery();
             }
+        }
+
+        /// <summary>The connection string with a pool of one: a call that keeps its connection leaves the next one waiting, then failing.</summary>
+        protected string OneConnection => ConnectionString + ";Max Pool Size=1;Connect Timeout=2";
+
+        /// <summary>Drops the table; then each call, made through <see cref="OneConnection"/>, fails with the database's own error.</summary>
+        protected void EachFailsWithTheDatabaseError(string table, params Func<object>[] calls)
+        {
+            Sql($"DROP TABLE {table}");
+            foreach (var call in calls) Assert.Throws<SqlException>(call);
         }
 
         public void Dispose() => _server.Dispose();

@@ -22,6 +22,10 @@ namespace BelriVik.Library.Tests
             var changed = db.GetSystemSettings();
             Assert.Equal("DOH000000000005678", changed.HfHudCode);
             Assert.False(changed.IsDemoMode);
+
+            var one = new LocalDbData(OneConnection, "TABLE");
+            EachFailsWithTheDatabaseError("REPORTS..tbDohSystemSettings", () => one.GetSystemSettings(),
+                () => one.SaveSystemSettings(true, changed), () => one.SaveSystemSettings(false, changed));
         }
     }
 }

@@ -24,6 +24,10 @@ namespace BelriVik.Library.Tests
 
             Assert.Equal(1, _db.DeleteRememberUser("E001"));
             Assert.Null(_db.GetRememberUserByEmpCode("E001"));
+
+            var one = new LocalDbData(OneConnection, "TABLE");
+            EachFailsWithTheDatabaseError("REPORTS..tbDohRememberUser", () => one.AddRememberUser(changed), () => one.UpdateRememberUser(changed),
+                () => one.GetRememberUserByEmpCode("E001"), () => one.DeleteRememberUser("E001"));
         }
 
         [Fact]
@@ -37,6 +41,9 @@ namespace BelriVik.Library.Tests
             Assert.Equal(("E001", "Dela Cruz, Juan Santos", "Clerk", "Medical Records", "Billing"),
                 (user.EmployeeCode, user.EmployeeName, user.Position, user.Department, user.Section));
             Assert.Null(_db.GetUserAccountInfo("E999", "D1"));
+
+            var one = new LocalDbData(OneConnection, "TABLE");
+            EachFailsWithTheDatabaseError("PASSWORD..tbPasswordMain", () => one.GetUserAccountInfo("E001", "D1"), () => one.GetUserAccountInfo("E001", "D1"));
         }
 
         [Fact]
@@ -45,6 +52,9 @@ namespace BelriVik.Library.Tests
             var report = Model.Filled<SubmittedReportDbModel>("DOH000000000001234", "2025");
             Assert.True(_db.AddSubmittedReports(report) > 0);
             Model.Same(report, _db.GetSubmittedReportByYear("2025"));
+
+            var one = new LocalDbData(OneConnection, "TABLE");
+            EachFailsWithTheDatabaseError("REPORTS..tbDohSubmittedReport", () => one.AddSubmittedReports(report), () => one.GetSubmittedReportByYear("2025"));
         }
 
         [Fact]
@@ -63,6 +73,9 @@ namespace BelriVik.Library.Tests
                 reports.Select(r => $"{r.Table} {r.ReportingYear} {r.ReportingStatus}"));
             Assert.All(reports, r => Assert.False(string.IsNullOrEmpty(r.Description)));
             Assert.Null(_db.GetDohReportsListByYear("2023"));
+
+            var one = new LocalDbData(OneConnection, "TABLE");
+            EachFailsWithTheDatabaseError("REPORTS..tbDohBedCapacity", () => one.GetDohReportsListByYear("2025"), () => one.GetDohReportsListByYear("2025"));
         }
     }
 }

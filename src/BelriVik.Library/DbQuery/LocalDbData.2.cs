@@ -16,7 +16,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<DischargesTestingDbModel> dbObj = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlQuery = new StringBuilder();
@@ -72,7 +72,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<DischargesTestingDbModel> dbObj = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlQuery = new StringBuilder();
@@ -129,7 +129,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<DischargesTestingDbModel> dbObj = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlQuery = new StringBuilder();
@@ -185,7 +185,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesTestingDbModel dbObj = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlQuery = new StringBuilder();
@@ -239,7 +239,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesTestingDbModel dbObj = new DischargesTestingDbModel();
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlQuery = new StringBuilder();
@@ -294,7 +294,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesTestingDbModel dbObj = new DischargesTestingDbModel();
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlQuery = new StringBuilder();
@@ -349,7 +349,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlQuery = new StringBuilder();
@@ -389,7 +389,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
 
@@ -442,7 +442,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<ExpensesDbModel> dbObj = new List<ExpensesDbModel>();
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlQuery = new StringBuilder();
@@ -508,7 +508,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<ExpensesDbModel> dbObj = new List<ExpensesDbModel>();
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlQuery = new StringBuilder();
@@ -575,7 +575,7 @@ namespace BelriVik.Library.DbQuery
             {
                 ExpensesDbModel dbObj = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlQuery = new StringBuilder();
@@ -639,7 +639,7 @@ namespace BelriVik.Library.DbQuery
             {
                 ExpensesDbModel dbObj = new ExpensesDbModel();
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlQuery = new StringBuilder();
@@ -703,7 +703,7 @@ namespace BelriVik.Library.DbQuery
             {
                 ExpensesDbModel dbObj = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlQuery = new StringBuilder();

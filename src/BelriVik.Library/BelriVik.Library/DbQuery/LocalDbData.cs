@@ -18,7 +18,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 SummaryOfPatientsDbModel obj = new SummaryOfPatientsDbModel();
-                SqlConnection connection = new SqlConnection(_connectionString);
+                using SqlConnection connection = new SqlConnection(_connectionString);
                 connection.Open();
 
                 StringBuilder sql = new StringBuilder();
@@ -76,7 +76,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 SummaryOfPatientsDbModel obj = null;
-                SqlConnection connection = new SqlConnection(_connectionString);
+                using SqlConnection connection = new SqlConnection(_connectionString);
                 connection.Open();
 
                 StringBuilder sql = new StringBuilder();
@@ -137,7 +137,7 @@ namespace BelriVik.Library.DbQuery
         public SystemSettingsDbModel GetSystemSettings()
         {
             SystemSettingsDbModel obj = null;
-            SqlConnection connection = new SqlConnection(_connectionString);
+            using SqlConnection connection = new SqlConnection(_connectionString);
             connection.Open();
 
             StringBuilder sql = new StringBuilder();
@@ -174,7 +174,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 bool isSuccess = false;
-                SqlConnection connection = new SqlConnection(_connectionString);
+                using SqlConnection connection = new SqlConnection(_connectionString);
                 connection.Open();
 
                 StringBuilder sql = new StringBuilder();

@@ -15,7 +15,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -65,7 +65,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -136,7 +136,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<GeneralClassificationDbModel> mList = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -202,7 +202,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<GeneralClassificationDbModel> mList = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -266,7 +266,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -317,7 +317,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -385,7 +385,7 @@ namespace BelriVik.Library.DbQuery
             {
                 GeneralClassificationDbModel dbObj = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -451,7 +451,7 @@ namespace BelriVik.Library.DbQuery
             {
                 GeneralClassificationDbModel dbObj = new GeneralClassificationDbModel();
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -531,7 +531,7 @@ namespace BelriVik.Library.DbQuery
             {
                 GeneralClassificationDbModel dbObj = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
@@ -599,7 +599,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<OperationsDeathsDbModel> mList = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
                 conn.Open();
 
