@@ -16,8 +16,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 List<StaffingPatternDbModel> dbListObj = null;
-                SqlConnection conn;
-                conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlCommand = new StringBuilder();
@@ -70,8 +69,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 List<StaffingPatternDbModel> dbListObj = null;
-                SqlConnection conn;
-                conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlCommand = new StringBuilder();
@@ -125,8 +123,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 List<StaffingPatternDbModel> dbListObj = null;
-                SqlConnection conn;
-                conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlCommand = new StringBuilder();
@@ -182,8 +179,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 StaffingPatternDbModel dbObj = null;
-                SqlConnection conn;
-                conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlCommand = new StringBuilder();
@@ -236,8 +232,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 StaffingPatternDbModel dbObj = new StaffingPatternDbModel();
-                SqlConnection conn;
-                conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlCommand = new StringBuilder();
@@ -290,8 +285,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 StaffingPatternDbModel dbObj = new StaffingPatternDbModel();
-                SqlConnection conn;
-                conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlCommand = new StringBuilder();
@@ -345,8 +339,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection conn;
-                conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlCommand = new StringBuilder();
@@ -391,8 +384,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection conn;
-                conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlCommand = new StringBuilder();
@@ -448,8 +440,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 List<StaffingPatternOthersDbModel> dbListObj = null;
-                SqlConnection conn;
-                conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlCommand = new StringBuilder();
@@ -503,8 +494,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 List<StaffingPatternOthersDbModel> dbListObj = null;
-                SqlConnection conn;
-                conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlCommand = new StringBuilder();
@@ -559,8 +549,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 List<StaffingPatternOthersDbModel> dbListObj = null;
-                SqlConnection conn;
-                conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlCommand = new StringBuilder();
@@ -617,8 +606,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 StaffingPatternOthersDbModel dbObj = null;
-                SqlConnection conn;
-                conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sqlCommand = new StringBuilder();

@@ -16,7 +16,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder s = new StringBuilder();
@@ -60,7 +60,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder s = new StringBuilder();
@@ -121,7 +121,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<DischargesSpecialtyDbModel> returnObj = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder s = new StringBuilder();
@@ -188,7 +188,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<DischargesSpecialtyDbModel> returnObj = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder s = new StringBuilder();
@@ -256,7 +256,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<DischargesSpecialtyDbModel> returnObj = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder s = new StringBuilder();
@@ -325,7 +325,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder s = new StringBuilder();
@@ -382,7 +382,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder s = new StringBuilder();
@@ -466,7 +466,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesSpecialtyDbModel returnObj = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder s = new StringBuilder();
@@ -532,7 +532,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesSpecialtyDbModel returnObj = new DischargesSpecialtyDbModel();
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder s = new StringBuilder();
