@@ -18,7 +18,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 DischargesSpecialtyDbModel listRes = new DischargesSpecialtyDbModel();
-                var sqlConn = new SqlConnection(_connectionString);
+                using var sqlConn = new SqlConnection(_connectionString);
                 sqlConn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -90,7 +90,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 List<DischargesSpecialtyDbModel> listRes = null;
-                var sqlConn = new SqlConnection(_connectionString);
+                using var sqlConn = new SqlConnection(_connectionString);
                 sqlConn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -158,7 +158,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 List<DischargesSpecialtyDbModel> listRes = null;
-                var sqlConn = new SqlConnection(_connectionString);
+                using var sqlConn = new SqlConnection(_connectionString);
                 sqlConn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -227,7 +227,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 List<DischargesSpecialtyDbModel> listRes = null;
-                var sqlConn = new SqlConnection(_connectionString);
+                using var sqlConn = new SqlConnection(_connectionString);
                 sqlConn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -298,7 +298,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 DischargesSpecialtyDbModel listRes = null;
-                var sqlConn = new SqlConnection(_connectionString);
+                using var sqlConn = new SqlConnection(_connectionString);
                 sqlConn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -364,7 +364,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 DischargesSpecialtyDbModel listRes = new DischargesSpecialtyDbModel();
-                var sqlConn = new SqlConnection(_connectionString);
+                using var sqlConn = new SqlConnection(_connectionString);
                 sqlConn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -431,7 +431,7 @@ namespace BelriVik.Library.DbQuery
             try
             {
                 DischargesSpecialtyDbModel listRes = new DischargesSpecialtyDbModel();
-                var sqlConn = new SqlConnection(_connectionString);
+                using var sqlConn = new SqlConnection(_connectionString);
                 sqlConn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -498,7 +498,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                var sqlConn = new SqlConnection(_connectionString);
+                using var sqlConn = new SqlConnection(_connectionString);
                 sqlConn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -555,7 +555,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                var sqlConn = new SqlConnection(_connectionString);
+                using var sqlConn = new SqlConnection(_connectionString);
                 sqlConn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();

@@ -10,7 +10,8 @@ using Xunit;
 namespace BelriVik.Library.Tests
 {
     /// <summary>A report section job: save the hospital's entry for a year, read it back through each getter,
-    /// change it, and read the EMR's figures for the year from the table and from the stored procedure.</summary>
+    /// change it and no other row of the year, read the EMR's figures for the year from the table and from the stored procedure,
+    /// and, with the table gone, see each call fail with the database's error and give its connection back.</summary>
     public abstract class SectionTests : StandInDatabase
     {
         protected const string Hospital = "DOH000000000001234", Year = "2025";
@@ -44,6 +45,12 @@ namespace BelriVik.Library.Tests
 
             foreach (var source in new[] { "TABLE", "SP" })
                 EmrFigures(emrRow, emr(new LocalDbData(ConnectionString, source), Year));
+
+            ILocalDbData one = new LocalDbData(OneConnection, "TABLE"), oneSp = new LocalDbData(OneConnection, "SP");
+            var calls = new List<Func<object>> { () => add(one, entry), () => update(one, changed), () => list(one), () => listByYear(one, Year),
+                () => byId(one, id), () => byYear(one, Year), () => emr(one, Year), () => emr(oneSp, Year) };
+            if (byKey != null) calls.Add(() => byKey(one, entry));
+            EachFailsWithTheDatabaseError("REPORTS.." + table, calls.ToArray());
         }
 
         /// <summary>The EMR reader gives the EMR's row alone: each field it fills is the EMR's, and it fills some.</summary>

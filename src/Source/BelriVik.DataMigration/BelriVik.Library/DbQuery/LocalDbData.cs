@@ -20,7 +20,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesMorbidityDbModel result = new DischargesMorbidityDbModel();
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -110,7 +110,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<DischargesOPDDbData> result = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -162,7 +162,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<DischargesOPDDbData> result = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -215,7 +215,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<DischargesOPDDbData> result = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -269,7 +269,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesOPDDbData result = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -320,7 +320,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesOPDDbData result = new DischargesOPDDbData();
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -372,7 +372,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesOPDDbData result = new DischargesOPDDbData();
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -423,7 +423,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -463,7 +463,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -516,7 +516,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<DischargesOPVDbModel> result = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -573,7 +573,7 @@ namespace BelriVik.Library.DbQuery
             {
                 List<DischargesOPVDbModel> result = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -631,7 +631,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesOPVDbModel result = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -687,7 +687,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesOPVDbModel result = new DischargesOPVDbModel();
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
@@ -744,7 +744,7 @@ namespace BelriVik.Library.DbQuery
             {
                 DischargesOPVDbModel result = null;
 
-                SqlConnection conn = new SqlConnection(_connectionString);
+                using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
                 StringBuilder sbQuery = new StringBuilder();
