@@ -9,273 +9,38 @@ namespace BelriVik.Library.DbQuery
 {
     public partial class LocalDbData : ILocalDbData
     {
-        #region DischargesERDbModel
-        public IEnumerable<DischargesERDbModel> GetDischargesERListByYear(string year)
+
+        /*==== ADD EXPENSES ====*/
+        public int AddExpenses(ExpensesDbModel dbObj)
         {
             try
             {
-                List<DischargesERDbModel> ojbList = null;
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
-                using SqlConnection cnn = new SqlConnection(_connectionString);
-                cnn.Open();
-                StringBuilder sbSqlQuery = new StringBuilder();
-                sbSqlQuery.Append("SELECT * FROM REPORTS..tbDohDischargesER ");
-                sbSqlQuery.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
+                conn.Open();
 
-                SqlCommand cmd = new SqlCommand(sbSqlQuery.ToString(), cnn);
-                cmd.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
-                using (SqlDataReader rdr = cmd.ExecuteReader())
-                {
-                    if (rdr.HasRows)
-                    {
-                        ojbList = new List<DischargesERDbModel>();
-                        while (rdr.Read())
-                        {
-                            ojbList.Add(new DischargesERDbModel
-                            {
-                                Id = rdr.GetInt32(rdr.GetOrdinal("Id")),
-                                HfHudCode = rdr["HfHudCode"].ToString(),
-                                ErConsultations = rdr.GetString(rdr.GetOrdinal("ErConsultations")),
-                                Number = rdr.GetString(rdr.GetOrdinal("Number")),
-                                Icd10Code = rdr.GetString(rdr.GetOrdinal("Icd10Code")),
-                                Icd10Category = rdr.GetString(rdr.GetOrdinal("Icd10Category")),
-                                ReportingYear = rdr["ReportingYear"].ToString(),
-                                TransactionDateTime = rdr.GetDateTime(rdr.GetOrdinal("TransactionDateTime")),
-                                Draft = rdr.GetBoolean(rdr.GetOrdinal("Draft")),
-                                DraftDateTime = rdr.GetDateTime(rdr.GetOrdinal("DraftDateTime")),
-                                Version = rdr.GetInt32(rdr.GetOrdinal("Version")),
-                                InsertDateTime = rdr.GetDateTime(rdr.GetOrdinal("InsertDateTime"))
-                            });
-                        }
-                    }    
-                }
-                cnn.Close();
-                sbSqlQuery = null;
+                StringBuilder sb = new StringBuilder();
+                sb.Append("INSERT INTO REPORTS..tbDohExpenses ");
+                sb.Append("(HfHudCode, SalariesWages, EmployeeBenefits, Allowances, TotalPs, TotalAmountMedicine, TotalAmountMedicalSupplies, TotalAmountUtilities, TotalAmountNonMedicalservice, TotalMooe, AmountInfrastructure, AmountEquipment, TotalCo, GrandTotal, ReportingYear, TransactionDateTime, Draft, DraftDateTime, Version, InsertDateTime) ");
+                sb.Append("VALUES ");
+                sb.Append("(@HfHudCode, @SalariesWages, @EmployeeBenefits, @Allowances, @TotalPs, @TotalAmountMedicine, @TotalAmountMedicalSupplies, @TotalAmountUtilities, @TotalAmountNonMedicalservice, @TotalMooe, @AmountInfrastructure, @AmountEquipment, @TotalCo, @GrandTotal, @ReportingYear, @TransactionDateTime, @Draft, @DraftDateTime, @Version, @InsertDateTime) ");
+                sb.Append("SELECT SCOPE_IDENTITY();");
+                SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
 
-                return ojbList;
-            }
-            catch (Exception ex)
-            {
-                throw ex;
-            }
-        }
-
-        public IEnumerable<DischargesERDbModel> GetEmrDischargesERListByYear(string year)
-        {
-            try
-            {
-                List<DischargesERDbModel> ojbList = null;
-
-                using SqlConnection cnn = new SqlConnection(_connectionString);
-                cnn.Open();
-                StringBuilder sbSqlQuery = new StringBuilder();
-                if (_fetchDataSource == "SP")
-                {
-                    sbSqlQuery.Append("EXEC REPORTS..sp_Doh_Chapter11 @ReportingYear");
-                } else {
-                    sbSqlQuery.Append("SELECT * FROM REPORTS..tbDohDischargesER ");
-                    sbSqlQuery.Append("WHERE HfHudCode IS NULL AND ReportingYear = @ReportingYear");
-                }
-
-                SqlCommand cmd = new SqlCommand(sbSqlQuery.ToString(), cnn);
-                cmd.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
-                cmd.CommandTimeout = 600;
-                using (SqlDataReader rdr = cmd.ExecuteReader())
-                {
-                    if (rdr.HasRows)
-                    {
-                        ojbList = new List<DischargesERDbModel>();
-                        while (rdr.Read())
-                        {
-                            ojbList.Add(new DischargesERDbModel
-                            {
-                                ErConsultations = rdr.GetString(rdr.GetOrdinal("ErConsultations")),
-                                Number = rdr.GetString(rdr.GetOrdinal("Number")),
-                                Icd10Code = rdr.GetString(rdr.GetOrdinal("Icd10Code")),
-                                ReportingYear = rdr["ReportingYear"].ToString()
-                            });
-                        }
-                    }
-                }
-                cnn.Close();
-                sbSqlQuery = null;
-
-                return ojbList;
-            }
-            catch (Exception ex)
-            {
-                throw ex;
-            }
-        }
-
-        public DischargesERDbModel GetDischargesERById(int id)
-        {
-            try
-            {
-                DischargesERDbModel dbObj = null;
-
-                using SqlConnection cnn = new SqlConnection(_connectionString);
-                cnn.Open();
-                StringBuilder sbSqlQuery = new StringBuilder();
-                sbSqlQuery.Append("SELECT * FROM REPORTS..tbDohDischargesER ");
-                sbSqlQuery.Append("WHERE HfHudCode IS NOT NULL AND Id = @Id");
-
-                SqlCommand cmd = new SqlCommand(sbSqlQuery.ToString(), cnn);
-                cmd.Parameters.AddWithValue("@Id", id);
-                using (SqlDataReader rdr = cmd.ExecuteReader())
-                {
-                    if (rdr.HasRows)
-                    {
-                        if (rdr.Read())
-                        {
-                            dbObj = new DischargesERDbModel
-                            {
-                                Id = rdr.GetInt32(rdr.GetOrdinal("Id")),
-                                HfHudCode = rdr["HfHudCode"].ToString(),
-                                ErConsultations = rdr.GetString(rdr.GetOrdinal("ErConsultations")),
-                                Number = rdr.GetString(rdr.GetOrdinal("Number")),
-                                Icd10Code = rdr.GetString(rdr.GetOrdinal("Icd10Code")),
-                                Icd10Category = rdr.GetString(rdr.GetOrdinal("Icd10Category")),
-                                ReportingYear = rdr["ReportingYear"].ToString(),
-                                TransactionDateTime = rdr.GetDateTime(rdr.GetOrdinal("TransactionDateTime")),
-                                Draft = rdr.GetBoolean(rdr.GetOrdinal("Draft")),
-                                DraftDateTime = rdr.GetDateTime(rdr.GetOrdinal("DraftDateTime")),
-                                Version = rdr.GetInt32(rdr.GetOrdinal("Version")),
-                                InsertDateTime = rdr.GetDateTime(rdr.GetOrdinal("InsertDateTime"))
-                            };
-                        }
-                    }
-                }
-                cnn.Close();
-                sbSqlQuery = null;
-
-                return dbObj;
-            }
-            catch (Exception ex)
-            {
-                throw ex;
-            }
-        }
-
-        public DischargesERDbModel GetDischargesERByYear(string year)
-        {
-            try
-            {
-                DischargesERDbModel dbObj = new DischargesERDbModel();
-
-                using SqlConnection cnn = new SqlConnection(_connectionString);
-                cnn.Open();
-                StringBuilder sbSqlQuery = new StringBuilder();
-                sbSqlQuery.Append("SELECT * FROM REPORTS..tbDohDischargesER ");
-                sbSqlQuery.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
-
-                SqlCommand cmd = new SqlCommand(sbSqlQuery.ToString(), cnn);
-                cmd.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
-                using (SqlDataReader rdr = cmd.ExecuteReader())
-                {
-                    if (rdr.HasRows)
-                    {
-                        if (rdr.Read())
-                        {
-                            dbObj = new DischargesERDbModel
-                            {
-                                Id = rdr.GetInt32(rdr.GetOrdinal("Id")),
-                                HfHudCode = rdr["HfHudCode"].ToString(),
-                                ErConsultations = rdr.GetString(rdr.GetOrdinal("ErConsultations")),
-                                Number = rdr.GetString(rdr.GetOrdinal("Number")),
-                                Icd10Code = rdr.GetString(rdr.GetOrdinal("Icd10Code")),
-                                Icd10Category = rdr.GetString(rdr.GetOrdinal("Icd10Category")),
-                                ReportingYear = rdr["ReportingYear"].ToString(),
-                                TransactionDateTime = rdr.GetDateTime(rdr.GetOrdinal("TransactionDateTime")),
-                                Draft = rdr.GetBoolean(rdr.GetOrdinal("Draft")),
-                                DraftDateTime = rdr.GetDateTime(rdr.GetOrdinal("DraftDateTime")),
-                                Version = rdr.GetInt32(rdr.GetOrdinal("Version")),
-                                InsertDateTime = rdr.GetDateTime(rdr.GetOrdinal("InsertDateTime"))
-                            };
-                        }
-                    }
-                }
-                cnn.Close();
-                sbSqlQuery = null;
-
-                return dbObj;
-            }
-            catch (Exception ex)
-            {
-                throw ex;
-            }
-        }
-
-        public DischargesERDbModel GetDischargesERByIcdCode(string icdCode, string year)
-        {
-            try
-            {
-                DischargesERDbModel dbObj = new DischargesERDbModel();
-
-                using SqlConnection cnn = new SqlConnection(_connectionString);
-                cnn.Open();
-                StringBuilder sbSqlQuery = new StringBuilder();
-                sbSqlQuery.Append("SELECT * FROM REPORTS..tbDohDischargesER ");
-                sbSqlQuery.Append("WHERE HfHudCode IS NOT NULL AND Icd10Code = @Icd10Code AND ReportingYear = @ReportingYear");
-
-                SqlCommand cmd = new SqlCommand(sbSqlQuery.ToString(), cnn);
-                cmd.Parameters.AddWithValue("@Icd10Code", icdCode ?? string.Empty);
-                cmd.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
-                using (SqlDataReader rdr = cmd.ExecuteReader())
-                {
-                    if (rdr.HasRows)
-                    {
-                        if (rdr.Read())
-                        {
-                            dbObj = new DischargesERDbModel
-                            {
-                                Id = rdr.GetInt32(rdr.GetOrdinal("Id")),
-                                HfHudCode = rdr["HfHudCode"].ToString(),
-                                ErConsultations = rdr.GetString(rdr.GetOrdinal("ErConsultations")),
-                                Number = rdr.GetString(rdr.GetOrdinal("Number")),
-                                Icd10Code = rdr.GetString(rdr.GetOrdinal("Icd10Code")),
-                                Icd10Category = rdr.GetString(rdr.GetOrdinal("Icd10Category")),
-                                ReportingYear = rdr["ReportingYear"].ToString(),
-                                TransactionDateTime = rdr.GetDateTime(rdr.GetOrdinal("TransactionDateTime")),
-                                Draft = rdr.GetBoolean(rdr.GetOrdinal("Draft")),
-                                DraftDateTime = rdr.GetDateTime(rdr.GetOrdinal("DraftDateTime")),
-                                Version = rdr.GetInt32(rdr.GetOrdinal("Version")),
-                                InsertDateTime = rdr.GetDateTime(rdr.GetOrdinal("InsertDateTime"))
-                            };
-                        }
-                    }
-                }
-                cnn.Close();
-                sbSqlQuery = null;
-
-                return dbObj;
-            }
-            catch (Exception ex)
-            {
-                throw ex;
-            }
-        }
-
-        public int AddDischargesER(DischargesERDbModel dbObj)
-        {
-            try
-            {
-                using SqlConnection cnn = new SqlConnection(_connectionString);
-                cnn.Open();
-                StringBuilder sbSqlQuery = new StringBuilder();
-
-                sbSqlQuery.Append("INSERT INTO REPORTS..tbDohDischargesER ");
-                sbSqlQuery.Append("(HfHudCode, ErConsultations, Number, Icd10Code, Icd10Category, TransactionDateTime, ReportingYear, Draft, DraftDateTime, Version, InsertDateTime) ");
-                sbSqlQuery.Append("VALUES ");
-                sbSqlQuery.Append("(@HfHudCode, @ErConsultations, @Number, @Icd10Code, @Icd10Category, @TransactionDateTime, @ReportingYear, @Draft, @DraftDateTime, @Version, @InsertDateTime) ");
-                sbSqlQuery.Append("SELECT SCOPE_IDENTITY();");
-
-                SqlCommand cmd = new SqlCommand(sbSqlQuery.ToString(), cnn);
                 cmd.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
-                cmd.Parameters.AddWithValue("@ErConsultations", dbObj.ErConsultations);
-                cmd.Parameters.AddWithValue("@Number", dbObj.Number);
-                cmd.Parameters.AddWithValue("@Icd10Code", dbObj.Icd10Code);
-                cmd.Parameters.AddWithValue("@Icd10Category", dbObj.Icd10Category);
+                cmd.Parameters.AddWithValue("@SalariesWages", dbObj.SalariesWages);
+                cmd.Parameters.AddWithValue("@EmployeeBenefits", dbObj.EmployeeBenefits);
+                cmd.Parameters.AddWithValue("@Allowances", dbObj.Allowances);
+                cmd.Parameters.AddWithValue("@TotalPs", dbObj.TotalPs);
+                cmd.Parameters.AddWithValue("@TotalAmountMedicine", dbObj.TotalAmountMedicine);
+                cmd.Parameters.AddWithValue("@TotalAmountMedicalSupplies", dbObj.TotalAmountMedicalSupplies);
+                cmd.Parameters.AddWithValue("@TotalAmountUtilities", dbObj.TotalAmountUtilities);
+                cmd.Parameters.AddWithValue("@TotalAmountNonMedicalservice", dbObj.TotalAmountNonMedicalservice);
+                cmd.Parameters.AddWithValue("@TotalMooe", dbObj.TotalMooe);
+                cmd.Parameters.AddWithValue("@AmountInfrastructure", dbObj.AmountInfrastructure);
+                cmd.Parameters.AddWithValue("@AmountEquipment", dbObj.AmountEquipment);
+                cmd.Parameters.AddWithValue("@TotalCo", dbObj.TotalCo);
+                cmd.Parameters.AddWithValue("@GrandTotal", dbObj.GrandTotal);
                 cmd.Parameters.AddWithValue("@ReportingYear", dbObj.ReportingYear);
                 cmd.Parameters.AddWithValue("@TransactionDateTime", dbObj.TransactionDateTime);
                 cmd.Parameters.AddWithValue("@Draft", dbObj.Draft);
@@ -283,400 +48,618 @@ namespace BelriVik.Library.DbQuery
                 cmd.Parameters.AddWithValue("@Version", dbObj.Version);
                 cmd.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
 
-                var id = cmd.ExecuteScalar();
-                cnn.Close();
-                return int.Parse(id.ToString());
+                object result = cmd.ExecuteScalar();
+                conn.Close();
+
+                return Int32.Parse(result.ToString());
             }
-            catch (Exception ex)
+            catch (Exception e)
             {
-                throw ex;
+                throw e;
             }
         }
 
-        public int UpdateDischargesER(DischargesERDbModel dbObj)
+
+        /*=== UPDATE EXPENSES ====*/
+        public int UpdateExpenses(ExpensesDbModel dbObj)
         {
             try
             {
-                using SqlConnection cnn = new SqlConnection(_connectionString);
-                cnn.Open();
-                StringBuilder sbSqlQery = new StringBuilder();
+                using SqlConnection conn = new SqlConnection(_connectionString);
 
-                sbSqlQery.Append("UPDATE REPORTS..tbDohDischargesER ");
-                sbSqlQery.Append(string.Format("SET HfHudCode = @HfHudCode,"));
-                sbSqlQery.Append(string.Format("ErConsultations = @ErConsultations,"));
-                sbSqlQery.Append(string.Format("Number = @Number,"));
-                sbSqlQery.Append(string.Format("Icd10Code = @Icd10Code,"));
-                sbSqlQery.Append(string.Format("Icd10Category = @Icd10Category,"));
-                sbSqlQery.Append(string.Format("ReportingYear = @ReportingYear,"));
-                sbSqlQery.Append(string.Format("TransactionDateTime = @TransactionDateTime,"));
-                sbSqlQery.Append(string.Format("Draft = @Draft, "));
-                sbSqlQery.Append(string.Format("DraftDateTime = @DraftDateTime, "));
-                sbSqlQery.Append(string.Format("Version = @Version, "));
-                sbSqlQery.Append(string.Format("InsertDateTime = @InsertDateTime "));
-                sbSqlQery.Append(string.Format("WHERE HfHudCode IS NOT NULL AND ID = @ID"));
+                conn.Open();
 
-                SqlCommand cmd = new SqlCommand(sbSqlQery.ToString(), cnn);
+                StringBuilder sb = new StringBuilder();
+                sb.Append("UPDATE REPORTS..tbDohExpenses ");
+                sb.Append(string.Format("SET HfHudCode = @HfHudCode,"));
+                sb.Append(string.Format("SalariesWages = @SalariesWages,"));
+                sb.Append(string.Format("EmployeeBenefits = @EmployeeBenefits,"));
+                sb.Append(string.Format("Allowances = @Allowances,"));
+                sb.Append(string.Format("TotalPs = @TotalPs,"));
+                sb.Append(string.Format("TotalAmountMedicine = @TotalAmountMedicine,"));
+                sb.Append(string.Format("TotalAmountMedicalSupplies = @TotalAmountMedicalSupplies,"));
+                sb.Append(string.Format("TotalAmountUtilities = @TotalAmountUtilities,"));
+                sb.Append(string.Format("TotalAmountNonMedicalservice = @TotalAmountNonMedicalservice,"));
+                sb.Append(string.Format("TotalMooe = @TotalMooe,"));
+                sb.Append(string.Format("AmountInfrastructure = @AmountInfrastructure,"));
+                sb.Append(string.Format("AmountEquipment = @AmountEquipment,"));
+                sb.Append(string.Format("TotalCo = @TotalCo,"));
+                sb.Append(string.Format("GrandTotal = @GrandTotal,"));
+                sb.Append(string.Format("ReportingYear = @ReportingYear,"));
+                sb.Append(string.Format("TransactionDateTime = @TransactionDateTime,"));
+                sb.Append(string.Format("Draft = @Draft, "));
+                sb.Append(string.Format("DraftDateTime = @DraftDateTime, "));
+                sb.Append(string.Format("Version = @Version, "));
+                sb.Append(string.Format("InsertDateTime = @InsertDateTime "));
+                sb.Append(string.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
+
+                SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
+
                 cmd.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
-                cmd.Parameters.AddWithValue("@ErConsultations", dbObj.ErConsultations);
-                cmd.Parameters.AddWithValue("@Number", dbObj.Number);
-                cmd.Parameters.AddWithValue("@Icd10Code", dbObj.Icd10Code);
-                cmd.Parameters.AddWithValue("@Icd10Category", dbObj.Icd10Category);
+                cmd.Parameters.AddWithValue("@SalariesWages", dbObj.SalariesWages);
+                cmd.Parameters.AddWithValue("@EmployeeBenefits", dbObj.EmployeeBenefits);
+                cmd.Parameters.AddWithValue("@Allowances", dbObj.Allowances);
+                cmd.Parameters.AddWithValue("@TotalPs", dbObj.TotalPs);
+                cmd.Parameters.AddWithValue("@TotalAmountMedicine", dbObj.TotalAmountMedicine);
+                cmd.Parameters.AddWithValue("@TotalAmountMedicalSupplies", dbObj.TotalAmountMedicalSupplies);
+                cmd.Parameters.AddWithValue("@TotalAmountUtilities", dbObj.TotalAmountUtilities);
+                cmd.Parameters.AddWithValue("@TotalAmountNonMedicalservice", dbObj.TotalAmountNonMedicalservice);
+                cmd.Parameters.AddWithValue("@TotalMooe", dbObj.TotalMooe);
+                cmd.Parameters.AddWithValue("@AmountInfrastructure", dbObj.AmountInfrastructure);
+                cmd.Parameters.AddWithValue("@AmountEquipment", dbObj.AmountEquipment);
+                cmd.Parameters.AddWithValue("@TotalCo", dbObj.TotalCo);
+                cmd.Parameters.AddWithValue("@GrandTotal", dbObj.GrandTotal);
                 cmd.Parameters.AddWithValue("@ReportingYear", dbObj.ReportingYear);
                 cmd.Parameters.AddWithValue("@TransactionDateTime", dbObj.TransactionDateTime);
-                cmd.Parameters.AddWithValue("@Draft", dbObj.Draft);
-                cmd.Parameters.AddWithValue("@DraftDateTime", dbObj.DraftDateTime);
-                cmd.Parameters.AddWithValue("@Version", dbObj.Version);
-                cmd.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
-                cmd.Parameters.AddWithValue("@ID", dbObj.Id);
-
-                var result = cmd.ExecuteNonQuery();
-                cnn.Close();
-
-                return dbObj.Id;
-            }
-            catch (Exception ex)
-            {
-                throw ex;
-            }
-        }
-        #endregion
-
-        #region DischargesEVDbModel
-
-        public IEnumerable<DischargesEVDbModel> GetDischargesEVList()
-        {
-            try
-            {
-                List<DischargesEVDbModel> ojbList = null;
-
-                using SqlConnection cnn = new SqlConnection(_connectionString);
-                cnn.Open();
-                StringBuilder sbSqlQuery = new StringBuilder();
-                sbSqlQuery.Append("SELECT * FROM REPORTS..tbDohDischargesEV ");
-                sbSqlQuery.Append("WHERE HfHudCode IS NOT NULL");
-
-                SqlCommand cmd = new SqlCommand(sbSqlQuery.ToString(), cnn);
-                using (SqlDataReader rdr = cmd.ExecuteReader())
-                {
-                    if (rdr.HasRows)
-                    {
-                        ojbList = new List<DischargesEVDbModel>();
-                        while (rdr.Read())
-                        {
-
-                            ojbList.Add(new DischargesEVDbModel
-                            {
-                                Id = rdr.GetInt32(rdr.GetOrdinal("Id")),
-                                HfHudCode = rdr["HfHudCode"].ToString(),
-                                EmergencyVisits = rdr.GetString(rdr.GetOrdinal("EmergencyVisits")),
-                                EmergencyVisitsAdult = rdr.GetString(rdr.GetOrdinal("EmergencyVisitsAdult")),
-                                EmergencyVisitsPediatric = rdr.GetString(rdr.GetOrdinal("EmergencyVisitsPediatric")),
-                                EvFromFacilityToAnother = rdr.GetString(rdr.GetOrdinal("EvFromFacilityToAnother")),
-                                ReportingYear = rdr["ReportingYear"].ToString(),
-                                TransactionDateTime = rdr.GetDateTime(rdr.GetOrdinal("TransactionDateTime")),
-                                Draft = rdr.GetBoolean(rdr.GetOrdinal("Draft")),
-                                DraftDateTime = rdr.GetDateTime(rdr.GetOrdinal("DraftDateTime")),
-                                Version = rdr.GetInt32(rdr.GetOrdinal("Version")),
-                                InsertDateTime = rdr.GetDateTime(rdr.GetOrdinal("InsertDateTime"))
-                            });
-                        }
-                    }
-                }
-                cnn.Close();
-                sbSqlQuery = null;
-
-                return ojbList;
-            }
-            catch (Exception ex)
-            {
-                throw ex;
-            }
-        }
-
-        public IEnumerable<DischargesEVDbModel> GetDischargesEVListByYear(string year)
-        {
-            try
-            {
-                List<DischargesEVDbModel> ojbList = null;
-
-                using SqlConnection cnn = new SqlConnection(_connectionString);
-                cnn.Open();
-                StringBuilder sbSqlQuery = new StringBuilder();
-                sbSqlQuery.Append("SELECT * FROM REPORTS..tbDohDischargesEV ");
-                sbSqlQuery.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
-
-                SqlCommand cmd = new SqlCommand(sbSqlQuery.ToString(), cnn);
-                cmd.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
-                using (SqlDataReader rdr = cmd.ExecuteReader())
-                {
-                    if (rdr.HasRows)
-                    {
-                        ojbList = new List<DischargesEVDbModel>();
-                        while (rdr.Read())
-                        {
-
-                            ojbList.Add(new DischargesEVDbModel
-                            {
-                                Id = rdr.GetInt32(rdr.GetOrdinal("Id")),
-                                HfHudCode = rdr["HfHudCode"].ToString(),
-                                EmergencyVisits = rdr.GetString(rdr.GetOrdinal("EmergencyVisits")),
-                                EmergencyVisitsAdult = rdr.GetString(rdr.GetOrdinal("EmergencyVisitsAdult")),
-                                EmergencyVisitsPediatric = rdr.GetString(rdr.GetOrdinal("EmergencyVisitsPediatric")),
-                                EvFromFacilityToAnother = rdr.GetString(rdr.GetOrdinal("EvFromFacilityToAnother")),
-                                ReportingYear = rdr["ReportingYear"].ToString(),
-                                TransactionDateTime = rdr.GetDateTime(rdr.GetOrdinal("TransactionDateTime")),
-                                Draft = rdr.GetBoolean(rdr.GetOrdinal("Draft")),
-                                DraftDateTime = rdr.GetDateTime(rdr.GetOrdinal("DraftDateTime")),
-                                Version = rdr.GetInt32(rdr.GetOrdinal("Version")),
-                                InsertDateTime = rdr.GetDateTime(rdr.GetOrdinal("InsertDateTime"))
-                            });
-                        }
-                    }
-                }
-                cnn.Close();
-                sbSqlQuery = null;
-
-                return ojbList;
-            }
-            catch (Exception ex)
-            {
-                throw ex;
-            }
-        }
-
-        public DischargesEVDbModel GetDischargesEVById(int id)
-        {
-            try
-            {
-                DischargesEVDbModel dishargeEV = null;
-
-                using SqlConnection cnn = new SqlConnection(_connectionString);
-                cnn.Open();
-                StringBuilder sbSqlQuery = new StringBuilder();
-                sbSqlQuery.Append("SELECT * FROM REPORTS..tbDohDischargesEV ");
-                sbSqlQuery.Append("WHERE HfHudCode IS NOT NULL AND Id = @Id");
-
-                SqlCommand cmd = new SqlCommand(sbSqlQuery.ToString(), cnn);
-                cmd.Parameters.AddWithValue("@Id", id);
-                using (SqlDataReader rdr = cmd.ExecuteReader())
-                {
-                    if (rdr.HasRows)
-                    {
-                        if (rdr.Read())
-                        {
-
-                            dishargeEV = new DischargesEVDbModel
-                            {
-                                Id = rdr.GetInt32(rdr.GetOrdinal("Id")),
-                                HfHudCode = rdr["HfHudCode"].ToString(),
-                                EmergencyVisits = rdr.GetString(rdr.GetOrdinal("EmergencyVisits")),
-                                EmergencyVisitsAdult = rdr.GetString(rdr.GetOrdinal("EmergencyVisitsAdult")),
-                                EmergencyVisitsPediatric = rdr.GetString(rdr.GetOrdinal("EmergencyVisitsPediatric")),
-                                EvFromFacilityToAnother = rdr.GetString(rdr.GetOrdinal("EvFromFacilityToAnother")),
-                                ReportingYear = rdr["ReportingYear"].ToString(),
-                                TransactionDateTime = rdr.GetDateTime(rdr.GetOrdinal("TransactionDateTime")),
-                                Draft = rdr.GetBoolean(rdr.GetOrdinal("Draft")),
-                                DraftDateTime = rdr.GetDateTime(rdr.GetOrdinal("DraftDateTime")),
-                                Version = rdr.GetInt32(rdr.GetOrdinal("Version")),
-                                InsertDateTime = rdr.GetDateTime(rdr.GetOrdinal("InsertDateTime"))
-                            };
-                        }
-                    }
-                }
-                cnn.Close();
-                sbSqlQuery = null;
-
-                return dishargeEV;
-            }
-            catch (Exception ex)
-            {
-                throw ex;
-            }
-        }
-
-        public DischargesEVDbModel GetDischargesEVByYear(string year)
-        {
-            try
-            {
-                DischargesEVDbModel dishargeEV = new DischargesEVDbModel();
-
-                using SqlConnection cnn = new SqlConnection(_connectionString);
-                cnn.Open();
-                StringBuilder sbSqlQuery = new StringBuilder();
-                sbSqlQuery.Append("SELECT * FROM REPORTS..tbDohDischargesEV ");
-                sbSqlQuery.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
-
-                SqlCommand cmd = new SqlCommand(sbSqlQuery.ToString(), cnn);
-                cmd.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
-                using (SqlDataReader rdr = cmd.ExecuteReader())
-                {
-                    if (rdr.HasRows)
-                    {
-                        if (rdr.Read())
-                        {
-
-                            dishargeEV = new DischargesEVDbModel
-                            {
-                                Id = rdr.GetInt32(rdr.GetOrdinal("Id")),
-                                HfHudCode = rdr["HfHudCode"].ToString(),
-                                EmergencyVisits = rdr.GetString(rdr.GetOrdinal("EmergencyVisits")),
-                                EmergencyVisitsAdult = rdr.GetString(rdr.GetOrdinal("EmergencyVisitsAdult")),
-                                EmergencyVisitsPediatric = rdr.GetString(rdr.GetOrdinal("EmergencyVisitsPediatric")),
-                                EvFromFacilityToAnother = rdr.GetString(rdr.GetOrdinal("EvFromFacilityToAnother")),
-                                ReportingYear = rdr["ReportingYear"].ToString(),
-                                TransactionDateTime = rdr.GetDateTime(rdr.GetOrdinal("TransactionDateTime")),
-                                Draft = rdr.GetBoolean(rdr.GetOrdinal("Draft")),
-                                DraftDateTime = rdr.GetDateTime(rdr.GetOrdinal("DraftDateTime")),
-                                Version = rdr.GetInt32(rdr.GetOrdinal("Version")),
-                                InsertDateTime = rdr.GetDateTime(rdr.GetOrdinal("InsertDateTime"))
-                            };
-                        }
-                    }
-                }
-                cnn.Close();
-                sbSqlQuery = null;
-
-                return dishargeEV;
-            }
-            catch (Exception ex)
-            {
-                throw ex;
-            }
-        }
-
-        public DischargesEVDbModel GetEmrDischargesEVByYear(string year)
-        {
-            try
-            {
-                DischargesEVDbModel ojbList = null;
-
-                using SqlConnection cnn = new SqlConnection(_connectionString);
-                cnn.Open();
-                StringBuilder sbSqlQuery = new StringBuilder();
-                if (_fetchDataSource == "SP")
-                {
-                    sbSqlQuery.Append("EXEC REPORTS..sp_Doh_Chapter13 @ReportingYear");
-                } else {
-                    sbSqlQuery.Append("SELECT * FROM REPORTS..tbDohDischargesEV ");
-                    sbSqlQuery.Append("WHERE HfHudCode IS NULL AND ReportingYear = @ReportingYear");
-                }
-
-                SqlCommand cmd = new SqlCommand(sbSqlQuery.ToString(), cnn);
-                cmd.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
-                cmd.CommandTimeout = 600;
-                using (SqlDataReader rdr = cmd.ExecuteReader())
-                {
-                    if (rdr.HasRows)
-                    {
-                        if (rdr.Read())
-                        {
-
-                            ojbList = new DischargesEVDbModel
-                            {
-                                ReportingYear = rdr["ReportingYear"].ToString(),
-                                EmergencyVisits = rdr["EmergencyVisits"].ToString(),
-                                EmergencyVisitsAdult = rdr["EmergencyVisitsAdult"].ToString(),
-                                EmergencyVisitsPediatric = rdr["EmergencyVisitsPediatric"].ToString(),
-                                EvFromFacilityToAnother = rdr["EvFromFacilityToAnother"].ToString()
-                            };
-                        }
-                    }
-                }
-                cnn.Close();
-                sbSqlQuery = null;
-
-                return ojbList;
-            }
-            catch (Exception ex)
-            {
-                throw ex;
-            }
-        }
-
-        public int AddDischargesEV(DischargesEVDbModel dbObj)
-        {
-            try
-            {
-                using SqlConnection cnn = new SqlConnection(_connectionString);
-                cnn.Open();
-                StringBuilder sbSqlQuery = new StringBuilder();
-
-                sbSqlQuery.Append("INSERT INTO REPORTS..tbDohDischargesEV ");
-                sbSqlQuery.Append("(HfHudCode, EmergencyVisits, EmergencyVisitsAdult, EmergencyVisitsPediatric, EvFromFacilityToAnother, TransactionDateTime, ReportingYear, Draft, DraftDateTime, Version, InsertDateTime) ");
-                sbSqlQuery.Append("VALUES ");
-                sbSqlQuery.Append("(@HfHudCode, @EmergencyVisits, @EmergencyVisitsAdult, @EmergencyVisitsPediatric, @EvFromFacilityToAnother, @TransactionDateTime, @ReportingYear, @Draft, @DraftDateTime, @Version, @InsertDateTime) ");
-                sbSqlQuery.Append("SELECT SCOPE_IDENTITY();");
-
-                SqlCommand cmd = new SqlCommand(sbSqlQuery.ToString(), cnn);
-                cmd.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
-                cmd.Parameters.AddWithValue("@EmergencyVisits", dbObj.EmergencyVisits);
-                cmd.Parameters.AddWithValue("@EmergencyVisitsAdult", dbObj.EmergencyVisitsAdult);
-                cmd.Parameters.AddWithValue("@EmergencyVisitsPediatric", dbObj.EmergencyVisitsPediatric);
-                cmd.Parameters.AddWithValue("@EvFromFacilityToAnother", dbObj.EvFromFacilityToAnother);
-                cmd.Parameters.AddWithValue("@ReportingYear", dbObj.ReportingYear);
-                cmd.Parameters.AddWithValue("@TransactionDateTime", dbObj.TransactionDateTime);
-                cmd.Parameters.AddWithValue("@Draft", dbObj.Draft);
-                cmd.Parameters.AddWithValue("@DraftDateTime", dbObj.DraftDateTime);
-                cmd.Parameters.AddWithValue("@Version", dbObj.Version);
-                cmd.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
-
-                var id = cmd.ExecuteScalar();
-                cnn.Close();
-                return int.Parse(id.ToString());
-            }
-            catch (Exception ex)
-            {
-                throw ex;
-            }
-        }
-
-        public int UpdateDischargesEV(DischargesEVDbModel dbObj)
-        {
-            try
-            {
-                using SqlConnection cnn = new SqlConnection(_connectionString);
-                cnn.Open();
-                StringBuilder sbSqlQery = new StringBuilder();
-
-                sbSqlQery.Append("UPDATE REPORTS..tbDohDischargesEV ");
-                sbSqlQery.Append(string.Format("SET HfHudCode = @HfHudCode,"));
-                sbSqlQery.Append(string.Format("EmergencyVisits = @EmergencyVisits,"));
-                sbSqlQery.Append(string.Format("EmergencyVisitsAdult = @EmergencyVisitsAdult,"));
-                sbSqlQery.Append(string.Format("EmergencyVisitsPediatric = @EmergencyVisitsPediatric,"));
-                sbSqlQery.Append(string.Format("EvFromFacilityToAnother = @EvFromFacilityToAnother,"));
-                sbSqlQery.Append(string.Format("ReportingYear = @ReportingYear,"));
-                sbSqlQery.Append(string.Format("TransactionDateTime = @TransactionDateTime,"));
-                sbSqlQery.Append(string.Format("Draft = @Draft, "));
-                sbSqlQery.Append(string.Format("DraftDateTime = @DraftDateTime, "));
-                sbSqlQery.Append(string.Format("Version = @Version, "));
-                sbSqlQery.Append(string.Format("InsertDateTime = @InsertDateTime "));
-                sbSqlQery.Append(string.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
-
-                SqlCommand cmd = new SqlCommand(sbSqlQery.ToString(), cnn);
-                cmd.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
-                cmd.Parameters.AddWithValue("@EmergencyVisits", dbObj.EmergencyVisits);
-                cmd.Parameters.AddWithValue("@EmergencyVisitsAdult", dbObj.EmergencyVisitsAdult);
-                cmd.Parameters.AddWithValue("@EmergencyVisitsPediatric", dbObj.EmergencyVisitsPediatric);
-                cmd.Parameters.AddWithValue("@EvFromFacilityToAnother", dbObj.EvFromFacilityToAnother);
-                cmd.Parameters.AddWithValue("@TransactionDateTime", dbObj.TransactionDateTime);
-                cmd.Parameters.AddWithValue("@ReportingYear", dbObj.ReportingYear);
                 cmd.Parameters.AddWithValue("@Draft", dbObj.Draft);
                 cmd.Parameters.AddWithValue("@DraftDateTime", dbObj.DraftDateTime);
                 cmd.Parameters.AddWithValue("@Version", dbObj.Version);
                 cmd.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
                 cmd.Parameters.AddWithValue("@Id", dbObj.Id);
 
-                var result = cmd.ExecuteNonQuery();
-                cnn.Close();
+                int rowAffected = cmd.ExecuteNonQuery();
+                conn.Close();
 
                 return dbObj.Id;
             }
-            catch (Exception ex)
+            catch (Exception e)
             {
-                throw ex;
+                throw e;
             }
         }
-        #endregion
+
+
+        /*==== GET ALL GEN CLASS LIST ======*/
+        public IEnumerable<GeneralClassificationDbModel> GetGeneralClassificationList()
+        {
+            try
+            {
+                List<GeneralClassificationDbModel> mList = null;
+
+                using SqlConnection conn = new SqlConnection(_connectionString);
+
+                conn.Open();
+
+                StringBuilder sb = new StringBuilder();
+                sb.Append("SELECT * FROM REPORTS..tbDohGeneralClassification ");
+                sb.Append("WHERE HfHudCode IS NOT NULL");
+
+                SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
+
+
+                using (SqlDataReader reader = cmd.ExecuteReader())
+                {
+                    if (reader.HasRows)
+                    {
+                        mList = new List<GeneralClassificationDbModel>();
+
+                        while (reader.Read())
+                        {
+                            mList.Add(new GeneralClassificationDbModel()
+                            {
+                                Id = reader.GetInt32(reader.GetOrdinal("Id")),
+                                HfHudCode = reader["HfHudCode"].ToString(),
+                                ServicecapabilityCode = reader["ServicecapabilityCode"].ToString(),
+                                GeneralCode = reader["GeneralCode"].ToString(),
+                                SpecialtyCode = reader["SpecialtyCode"].ToString(),
+                                SpecialtySpecify = reader["SpecialtySpecify"].ToString(),
+                                TraumaCapabilityCode = reader["TraumaCapabilityCode"].ToString(),
+                                NatureOfOwnershipCode = reader["NatureOfOwnershipCode"].ToString(),
+                                GovernmentCode = reader["GovernmentCode"].ToString(),
+                                NationalCode = reader["NationalCode"].ToString(),
+                                LocalCode = reader["LocalCode"].ToString(),
+                                PrivateCode = reader["PrivateCode"].ToString(),
+                                OwnershipOthers = reader["OwnershipOthers"].ToString(),
+                                ReportingYear = reader["ReportingYear"].ToString(),
+                                ReportedDateTime = reader.GetDateTime(reader.GetOrdinal("ReportedDateTime")),
+                                Draft = reader.GetBoolean(reader.GetOrdinal("Draft")),
+                                DraftDateTime = reader.GetDateTime(reader.GetOrdinal("DraftDateTime")),
+                                Version = reader.GetInt32(reader.GetOrdinal("Version")),
+                                InsertDateTime = reader.GetDateTime(reader.GetOrdinal("InsertDateTime"))
+
+                            });
+                        }
+                    }
+                }
+
+                conn.Close();
+                sb = null;
+
+                return mList;
+
+            }
+            catch (Exception e)
+            {
+                throw e;
+            }
+        }
+
+
+        /*===== GET GEN CLASS LIST BY YEAR ======*/
+        public IEnumerable<GeneralClassificationDbModel> GetGeneralClassificationListByYear(string year)
+        {
+            try
+            {
+                List<GeneralClassificationDbModel> mList = null;
+
+                using SqlConnection conn = new SqlConnection(_connectionString);
+
+                conn.Open();
+
+                StringBuilder sb = new StringBuilder();
+                sb.Append("SELECT * FROM REPORTS..tbDohGeneralClassification ");
+                sb.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
+
+                SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
+                cmd.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
+
+
+                using (SqlDataReader reader = cmd.ExecuteReader())
+                {
+                    if (reader.HasRows)
+                    {
+                        mList = new List<GeneralClassificationDbModel>();
+
+                        while (reader.Read())
+                        {
+                            mList.Add(new GeneralClassificationDbModel()
+                            {
+                                Id = reader.GetInt32(reader.GetOrdinal("Id")),
+                                HfHudCode = reader["HfHudCode"].ToString(),
+                                ServicecapabilityCode = reader["ServicecapabilityCode"].ToString(),
+                                GeneralCode = reader["GeneralCode"].ToString(),
+                                SpecialtyCode = reader["SpecialtyCode"].ToString(),
+                                SpecialtySpecify = reader["SpecialtySpecify"].ToString(),
+                                TraumaCapabilityCode = reader["TraumaCapabilityCode"].ToString(),
+                                NatureOfOwnershipCode = reader["NatureOfOwnershipCode"].ToString(),
+                                GovernmentCode = reader["GovernmentCode"].ToString(),
+                                NationalCode = reader["NationalCode"].ToString(),
+                                LocalCode = reader["LocalCode"].ToString(),
+                                PrivateCode = reader["PrivateCode"].ToString(),
+                                OwnershipOthers = reader["OwnershipOthers"].ToString(),
+                                ReportingYear = reader["ReportingYear"].ToString(),
+                                ReportedDateTime = reader.GetDateTime(reader.GetOrdinal("ReportedDateTime")),
+                                Draft = reader.GetBoolean(reader.GetOrdinal("Draft")),
+                                DraftDateTime = reader.GetDateTime(reader.GetOrdinal("DraftDateTime")),
+                                Version = reader.GetInt32(reader.GetOrdinal("Version")),
+                                InsertDateTime = reader.GetDateTime(reader.GetOrdinal("InsertDateTime"))
+                            });
+                        }
+                    }
+                }
+
+                conn.Close();
+                sb = null;
+
+                return mList;
+
+            }
+            catch (Exception e)
+            {
+                throw e;
+            }
+        }
+
+
+        /*===== ADD GENERAL CLASSIFICATION =======*/
+        public int AddGeneralClassification(GeneralClassificationDbModel dbObj)
+        {
+            try
+            {
+                using SqlConnection conn = new SqlConnection(_connectionString);
+
+                conn.Open();
+
+                StringBuilder sb = new StringBuilder();
+                sb.Append("INSERT INTO REPORTS..tbDohGeneralClassification ");
+                sb.Append("(HfHudCode, ServiceCapabilityCode, GeneralCode, SpecialtyCode, SpecialtySpecify, TraumaCapabilityCode, NatureOfOwnershipCode, GovernmentCode, NationalCode, LocalCode, PrivateCode, ");
+                sb.Append("OwnershipOthers, ReportingYear, ReportedDateTime, Draft, DraftDateTime, Version, InsertDateTime) ");
+                sb.Append("VALUES ");
+                sb.Append("(@HfHudCode, @ServiceCapabilityCode, @GeneralCode, @SpecialtyCode, @SpecialtySpecify, @TraumaCapabilityCode, @NatureOfOwnershipCode, @GovernmentCode, @NationalCode, @LocalCode, @PrivateCode, ");
+                sb.Append("@OwnershipOthers, @ReportingYear, @ReportedDateTime, @Draft, @DraftDateTime, @Version, @InsertDateTime) ");
+                sb.Append("SELECT SCOPE_IDENTITY();");
+
+                SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
+
+                cmd.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
+                cmd.Parameters.AddWithValue("@ServiceCapabilityCode", dbObj.ServicecapabilityCode);
+                cmd.Parameters.AddWithValue("@GeneralCode", dbObj.GeneralCode);
+                cmd.Parameters.AddWithValue("@SpecialtyCode", dbObj.SpecialtyCode);
+                cmd.Parameters.AddWithValue("@SpecialtySpecify", dbObj.SpecialtySpecify);
+                cmd.Parameters.AddWithValue("@TraumaCapabilityCode", dbObj.TraumaCapabilityCode);
+                cmd.Parameters.AddWithValue("@NatureOfOwnershipCode", dbObj.NatureOfOwnershipCode);
+                cmd.Parameters.AddWithValue("@GovernmentCode", dbObj.GovernmentCode);
+                cmd.Parameters.AddWithValue("@NationalCode", dbObj.NationalCode);
+                cmd.Parameters.AddWithValue("@LocalCode", dbObj.LocalCode);
+                cmd.Parameters.AddWithValue("@PrivateCode", dbObj.PrivateCode);
+                cmd.Parameters.AddWithValue("@ReportingYear", dbObj.ReportingYear);
+                cmd.Parameters.AddWithValue("@OwnershipOthers", dbObj.OwnershipOthers);
+                cmd.Parameters.AddWithValue("@ReportedDateTime", dbObj.ReportedDateTime);
+                cmd.Parameters.AddWithValue("@Draft", dbObj.Draft);
+                cmd.Parameters.AddWithValue("@DraftDateTime", dbObj.DraftDateTime);
+                cmd.Parameters.AddWithValue("@Version", dbObj.Version);
+                cmd.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
+
+                object result = cmd.ExecuteScalar();
+                conn.Close();
+
+                return Int32.Parse(result.ToString());
+            }
+            catch (Exception e)
+            {
+                throw e;
+            }
+        }
+
+
+        /*=== UPDATE GENERAL CLASSIFICATION ====*/
+        public int UpdateGeneralClassification(GeneralClassificationDbModel dbObj)
+        {
+            try
+            {
+                using SqlConnection conn = new SqlConnection(_connectionString);
+
+                conn.Open();
+
+                StringBuilder sb = new StringBuilder();
+                sb.Append("UPDATE REPORTS..tbDohGeneralClassification ");
+                sb.Append(string.Format("SET HfHudCode = @HfHudCode,"));
+                sb.Append(string.Format("ServiceCapabilityCode = @ServiceCapabilityCode,"));
+                sb.Append(string.Format("GeneralCode = @GeneralCode,"));
+                sb.Append(string.Format("SpecialtyCode = @SpecialtyCode,"));
+                sb.Append(string.Format("SpecialtySpecify = @SpecialtySpecify,"));
+                sb.Append(string.Format("TraumaCapabilityCode = @TraumaCapabilityCode,"));
+                sb.Append(string.Format("NatureOfOwnershipCode = @NatureOfOwnershipCode,"));
+                sb.Append(string.Format("GovernmentCode = @GovernmentCode,"));
+                sb.Append(string.Format("NationalCode = @NationalCode,"));
+                sb.Append(string.Format("LocalCode = @LocalCode,"));
+                sb.Append(string.Format("PrivateCode = @PrivateCode,"));
+                sb.Append(string.Format("OwnershipOthers = @OwnershipOthers, "));
+                sb.Append(string.Format("ReportingYear = @ReportingYear,"));
+                sb.Append(string.Format("ReportedDateTime = @ReportedDateTime, "));
+                sb.Append(string.Format("Draft = @Draft, "));
+                sb.Append(string.Format("DraftDateTime = @DraftDateTime, "));
+                sb.Append(string.Format("Version = @Version, "));
+                sb.Append(string.Format("InsertDateTime = @InsertDateTime "));
+                sb.Append(string.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
+
+                SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
+
+                cmd.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
+                cmd.Parameters.AddWithValue("@ServiceCapabilityCode", dbObj.ServicecapabilityCode);
+                cmd.Parameters.AddWithValue("@GeneralCode", dbObj.GeneralCode);
+                cmd.Parameters.AddWithValue("@SpecialtyCode", dbObj.SpecialtyCode);
+                cmd.Parameters.AddWithValue("@SpecialtySpecify", dbObj.SpecialtySpecify);
+                cmd.Parameters.AddWithValue("@TraumaCapabilityCode", dbObj.TraumaCapabilityCode);
+                cmd.Parameters.AddWithValue("@NatureOfOwnershipCode", dbObj.NatureOfOwnershipCode);
+                cmd.Parameters.AddWithValue("@GovernmentCode", dbObj.GovernmentCode);
+                cmd.Parameters.AddWithValue("@NationalCode", dbObj.NationalCode);
+                cmd.Parameters.AddWithValue("@LocalCode", dbObj.LocalCode);
+                cmd.Parameters.AddWithValue("@PrivateCode", dbObj.PrivateCode);
+                cmd.Parameters.AddWithValue("@ReportingYear", dbObj.ReportingYear);
+                cmd.Parameters.AddWithValue("@OwnershipOthers", dbObj.OwnershipOthers);
+                cmd.Parameters.AddWithValue("@ReportedDateTime", dbObj.ReportedDateTime);
+                cmd.Parameters.AddWithValue("@Draft", dbObj.Draft);
+                cmd.Parameters.AddWithValue("@DraftDateTime", dbObj.DraftDateTime);
+                cmd.Parameters.AddWithValue("@Version", dbObj.Version);
+                cmd.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
+                cmd.Parameters.AddWithValue("@Id", dbObj.Id);
+
+                int rowAffected = cmd.ExecuteNonQuery();
+                conn.Close();
+
+                return dbObj.Id;
+            }
+            catch (Exception e)
+            {
+                throw e;
+            }
+        }
+
+
+
+
+        public GeneralClassificationDbModel GetGenClassificationById(int id)
+        {
+            try
+            {
+                GeneralClassificationDbModel dbObj = null;
+
+                using SqlConnection conn = new SqlConnection(_connectionString);
+
+                conn.Open();
+
+                StringBuilder sb = new StringBuilder();
+                sb.Append("SELECT * FROM REPORTS..tbDohGeneralClassification ");
+                sb.Append("WHERE HfHudCode IS NOT NULL AND Id = @Id");
+
+                SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
+                cmd.Parameters.AddWithValue("@Id", id);
+
+
+                using (SqlDataReader reader = cmd.ExecuteReader())
+                {
+                    if (reader.HasRows)
+                    {
+
+                        if (reader.Read())
+                        {
+                            dbObj = new GeneralClassificationDbModel()
+                            {
+                                Id = reader.GetInt32(reader.GetOrdinal("Id")),
+                                HfHudCode = reader["HfHudCode"].ToString(),
+                                ServicecapabilityCode = reader["ServicecapabilityCode"].ToString(),
+                                GeneralCode = reader["GeneralCode"].ToString(),
+                                SpecialtyCode = reader["SpecialtyCode"].ToString(),
+                                SpecialtySpecify = reader["SpecialtySpecify"].ToString(),
+                                TraumaCapabilityCode = reader["TraumaCapabilityCode"].ToString(),
+                                NatureOfOwnershipCode = reader["NatureOfOwnershipCode"].ToString(),
+                                GovernmentCode = reader["GovernmentCode"].ToString(),
+                                NationalCode = reader["NationalCode"].ToString(),
+                                LocalCode = reader["LocalCode"].ToString(),
+                                PrivateCode = reader["PrivateCode"].ToString(),
+                                OwnershipOthers = reader["OwnershipOthers"].ToString(),
+                                ReportingYear = reader["ReportingYear"].ToString(),
+                                ReportedDateTime = reader.GetDateTime(reader.GetOrdinal("ReportedDateTime")),
+                                Draft = reader.GetBoolean(reader.GetOrdinal("Draft")),
+                                DraftDateTime = reader.GetDateTime(reader.GetOrdinal("DraftDateTime")),
+                                Version = reader.GetInt32(reader.GetOrdinal("Version")),
+                                InsertDateTime = reader.GetDateTime(reader.GetOrdinal("InsertDateTime"))
+
+                            };
+                        }
+                    }
+                }
+
+                conn.Close();
+                sb = null;
+
+                return dbObj;
+
+            }
+            catch (Exception e)
+            {
+                throw e;
+            }
+        }
+
+
+        /*==== GET GENERAL CLASSIFICATION BY YEAR ====*/
+        public GeneralClassificationDbModel GetGenClassificationByYear(string year)
+        {
+            try
+            {
+                GeneralClassificationDbModel dbObj = new GeneralClassificationDbModel();
+
+                using SqlConnection conn = new SqlConnection(_connectionString);
+
+                conn.Open();
+
+                StringBuilder sb = new StringBuilder();
+                sb.Append("SELECT * FROM REPORTS..tbDohGeneralClassification ");
+                sb.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
+
+                SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
+                cmd.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
+
+
+                using (SqlDataReader reader = cmd.ExecuteReader())
+                {
+                    if (reader.HasRows)
+                    {
+
+
+                        if (reader.Read())
+                        {
+                            dbObj = new GeneralClassificationDbModel()
+                            {
+                                Id = reader.GetInt32(reader.GetOrdinal("Id")),
+                                HfHudCode = reader["HfHudCode"].ToString(),
+                                ServicecapabilityCode = reader["ServicecapabilityCode"].ToString(),
+                                GeneralCode = reader["GeneralCode"].ToString(),
+                                SpecialtyCode = reader["SpecialtyCode"].ToString(),
+                                SpecialtySpecify = reader["SpecialtySpecify"].ToString(),
+                                TraumaCapabilityCode = reader["TraumaCapabilityCode"].ToString(),
+                                NatureOfOwnershipCode = reader["NatureOfOwnershipCode"].ToString(),
+                                GovernmentCode = reader["GovernmentCode"].ToString(),
+                                NationalCode = reader["NationalCode"].ToString(),
+                                LocalCode = reader["LocalCode"].ToString(),
+                                PrivateCode = reader["PrivateCode"].ToString(),
+                                OwnershipOthers = reader["OwnershipOthers"].ToString(),
+                                ReportingYear = reader["ReportingYear"].ToString(),
+                                ReportedDateTime = reader.GetDateTime(reader.GetOrdinal("ReportedDateTime")),
+                                Draft = reader.GetBoolean(reader.GetOrdinal("Draft")),
+                                DraftDateTime = reader.GetDateTime(reader.GetOrdinal("DraftDateTime")),
+                                Version = reader.GetInt32(reader.GetOrdinal("Version")),
+                                InsertDateTime = reader.GetDateTime(reader.GetOrdinal("InsertDateTime"))
+                            };
+                        }
+                    }
+                }
+
+                conn.Close();
+                sb = null;
+
+                return dbObj;
+
+            }
+            catch (Exception e)
+            {
+                throw e;
+            }
+        }
+
+
+
+
+        public LocalDbData()
+        {
+
+        }
+
+        public LocalDbData(string connectionString, string fetchDataSource)
+        {
+            _fetchDataSource = fetchDataSource;
+            _connectionString = connectionString;
+        }
+
+
+        /*==== GET EMR GEN CLASSIFICATION BY YEAR ====*/
+        public GeneralClassificationDbModel GetEmrGenClassificationByYear(string year)
+        {
+            try
+            {
+                GeneralClassificationDbModel dbObj = null;
+
+                using SqlConnection conn = new SqlConnection(_connectionString);
+
+                conn.Open();
+
+                StringBuilder sb = new StringBuilder();
+
+                // retrieve data from stored procedure
+                if (_fetchDataSource == "SP")
+                {
+                    sb.Append("REPORTS..sp_Doh_Chapter1 @ReportingYear");
+                }
+                else
+                {
+                    sb.Append("SELECT * FROM REPORTS..tbDohGeneralClassification ");
+                    sb.Append("WHERE HfHudCode IS NULL AND ReportingYear = @ReportingYear");
+                }
+
+                SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
+                cmd.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
+
+                cmd.CommandTimeout = 600;
+
+                using (SqlDataReader reader = cmd.ExecuteReader())
+                {
+                    if (reader.HasRows)
+                    {
+
+                        if (reader.Read())
+                        {
+                            dbObj = new GeneralClassificationDbModel()
+                            {
+                                ServicecapabilityCode = reader["ServicecapabilityCode"].ToString(),
+                                GeneralCode = reader["GeneralCode"].ToString(),
+                                SpecialtyCode = reader["SpecialtyCode"].ToString(),
+                                SpecialtySpecify = reader["SpecialtySpecify"].ToString(),
+                                TraumaCapabilityCode = reader["TraumaCapabilityCode"].ToString(),
+                                NatureOfOwnershipCode = reader["NatureOfOwnershipCode"].ToString(),
+                                GovernmentCode = reader["GovernmentCode"].ToString(),
+                                NationalCode = reader["NationalCode"].ToString(),
+                                LocalCode = reader["LocalCode"].ToString(),
+                                PrivateCode = reader["PrivateCode"].ToString(),
+                                OwnershipOthers = reader["OwnershipOthers"].ToString(),
+                                ReportingYear = reader["ReportingYear"].ToString()
+                            };
+                        }
+                    }
+                }
+
+                conn.Close();
+                sb = null;
+
+                return dbObj;
+
+            }
+            catch (Exception e)
+            {
+                throw e;
+            }
+        }
+
+
+
+        public IEnumerable<OperationsDeathsDbModel> GetOperationsDeathsList()
+        {
+            try
+            {
+                List<OperationsDeathsDbModel> mList = null;
+
+                using SqlConnection conn = new SqlConnection(_connectionString);
+
+                conn.Open();
+
+                StringBuilder sb = new StringBuilder();
+                sb.Append("SELECT * FROM REPORTS..tbDohOperationsDeaths ");
+                sb.Append("WHERE HfHudCode IS NOT NULL");
+
+                SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
+
+
+                using (SqlDataReader reader = cmd.ExecuteReader())
+                {
+                    if (reader.HasRows)
+                    {
+                        mList = new List<OperationsDeathsDbModel>();
+
+                        while (reader.Read())
+                        {
+                            mList.Add(new OperationsDeathsDbModel()
+                            {
+                                Id = reader.GetInt32(reader.GetOrdinal("Id")),
+                                HfHudCode = reader["HfHudCode"].ToString(),
+                                TotalDeaths = reader.GetString(reader.GetOrdinal("TotalDeaths")),
+                                TotalDeaths48Down = reader.GetString(reader.GetOrdinal("TotalDeaths48Down")),
+                                TotalDeaths48Up = reader.GetString(reader.GetOrdinal("TotalDeaths48Up")),
+                                TotalErDeaths = reader.GetString(reader.GetOrdinal("TotalerDeaths")),
+                                TotalDoa = reader.GetString(reader.GetOrdinal("TotalDoa")),
+                                TotalStillBirths = reader.GetString(reader.GetOrdinal("TotalStillBirths")),
+                                TotalNeonatalDeaths = reader.GetString(reader.GetOrdinal("TotalNeonatalDeaths")),
+                                TotalMaternalDeaths = reader.GetString(reader.GetOrdinal("TotalMaternalDeaths")),
+                                TotalDeathsNewborn = reader.GetString(reader.GetOrdinal("TotalDeathsNewborn")),
+                                TotalDischargeDeaths = reader.GetString(reader.GetOrdinal("TotalDischargeDeaths")),
+                                GrossDeathRate = reader.GetString(reader.GetOrdinal("GrossDeathRate")),
+                                NdrNumerator = reader.GetString(reader.GetOrdinal("NdrNumerator")),
+                                NdrDenominator = reader.GetString(reader.GetOrdinal("NdrDenominator")),
+                                NetDeathRate = reader.GetString(reader.GetOrdinal("NetDeathRate")),
+                                ReportingYear = reader["ReportingYear"].ToString(),
+                                TransactionDateTime = reader.GetDateTime(reader.GetOrdinal("TransactionDateTime")),
+                                Draft = reader.GetBoolean(reader.GetOrdinal("Draft")),
+                                DraftDateTime = reader.GetDateTime(reader.GetOrdinal("DraftDateTime")),
+                                Version = reader.GetInt32(reader.GetOrdinal("Version")),
+                                InsertDateTime = reader.GetDateTime(reader.GetOrdinal("InsertDateTime"))
+                            });
+                        }
+                    }
+                }
+
+                conn.Close();
+                sb = null;
+
+                return mList;
+
+            }
+            catch (Exception e)
+            {
+                throw e;
+            }
+        }
+
+
 
     }
 }
