@@ -14,7 +14,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                List<DischargesERDbModel> ojbList = null;
+                List<DischargesERDbModel> objList = null;
 
                 using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
@@ -28,10 +28,10 @@ namespace BelriVik.Library.DbQuery
                 {
                     if (rdr.HasRows)
                     {
-                        ojbList = new List<DischargesERDbModel>();
+                        objList = new List<DischargesERDbModel>();
                         while (rdr.Read())
                         {
-                            ojbList.Add(new DischargesERDbModel
+                            objList.Add(new DischargesERDbModel
                             {
                                 Id = rdr.GetInt32(rdr.GetOrdinal("Id")),
                                 HfHudCode = rdr["HfHudCode"].ToString(),
@@ -52,7 +52,7 @@ namespace BelriVik.Library.DbQuery
                 cnn.Close();
                 sbSqlQuery = null;
 
-                return ojbList;
+                return objList;
             }
             catch (Exception ex)
             {
@@ -64,7 +64,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                List<DischargesERDbModel> ojbList = null;
+                List<DischargesERDbModel> objList = null;
 
                 using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
@@ -84,10 +84,10 @@ namespace BelriVik.Library.DbQuery
                 {
                     if (rdr.HasRows)
                     {
-                        ojbList = new List<DischargesERDbModel>();
+                        objList = new List<DischargesERDbModel>();
                         while (rdr.Read())
                         {
-                            ojbList.Add(new DischargesERDbModel
+                            objList.Add(new DischargesERDbModel
                             {
                                 ErConsultations = rdr.GetString(rdr.GetOrdinal("ErConsultations")),
                                 Number = rdr.GetString(rdr.GetOrdinal("Number")),
@@ -100,7 +100,7 @@ namespace BelriVik.Library.DbQuery
                 cnn.Close();
                 sbSqlQuery = null;
 
-                return ojbList;
+                return objList;
             }
             catch (Exception ex)
             {
@@ -299,23 +299,23 @@ namespace BelriVik.Library.DbQuery
             {
                 using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
-                StringBuilder sbSqlQery = new StringBuilder();
+                StringBuilder sbSqlQuery = new StringBuilder();
 
-                sbSqlQery.Append("UPDATE REPORTS..tbDohDischargesER ");
-                sbSqlQery.Append(string.Format("SET HfHudCode = @HfHudCode,"));
-                sbSqlQery.Append(string.Format("ErConsultations = @ErConsultations,"));
-                sbSqlQery.Append(string.Format("Number = @Number,"));
-                sbSqlQery.Append(string.Format("Icd10Code = @Icd10Code,"));
-                sbSqlQery.Append(string.Format("Icd10Category = @Icd10Category,"));
-                sbSqlQery.Append(string.Format("ReportingYear = @ReportingYear,"));
-                sbSqlQery.Append(string.Format("TransactionDateTime = @TransactionDateTime,"));
-                sbSqlQery.Append(string.Format("Draft = @Draft, "));
-                sbSqlQery.Append(string.Format("DraftDateTime = @DraftDateTime, "));
-                sbSqlQery.Append(string.Format("Version = @Version, "));
-                sbSqlQery.Append(string.Format("InsertDateTime = @InsertDateTime "));
-                sbSqlQery.Append(string.Format("WHERE HfHudCode IS NOT NULL AND ID = @ID"));
+                sbSqlQuery.Append("UPDATE REPORTS..tbDohDischargesER ");
+                sbSqlQuery.Append(string.Format("SET HfHudCode = @HfHudCode,"));
+                sbSqlQuery.Append(string.Format("ErConsultations = @ErConsultations,"));
+                sbSqlQuery.Append(string.Format("Number = @Number,"));
+                sbSqlQuery.Append(string.Format("Icd10Code = @Icd10Code,"));
+                sbSqlQuery.Append(string.Format("Icd10Category = @Icd10Category,"));
+                sbSqlQuery.Append(string.Format("ReportingYear = @ReportingYear,"));
+                sbSqlQuery.Append(string.Format("TransactionDateTime = @TransactionDateTime,"));
+                sbSqlQuery.Append(string.Format("Draft = @Draft, "));
+                sbSqlQuery.Append(string.Format("DraftDateTime = @DraftDateTime, "));
+                sbSqlQuery.Append(string.Format("Version = @Version, "));
+                sbSqlQuery.Append(string.Format("InsertDateTime = @InsertDateTime "));
+                sbSqlQuery.Append(string.Format("WHERE HfHudCode IS NOT NULL AND ID = @ID"));
 
-                SqlCommand cmd = new SqlCommand(sbSqlQery.ToString(), cnn);
+                SqlCommand cmd = new SqlCommand(sbSqlQuery.ToString(), cnn);
                 cmd.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
                 cmd.Parameters.AddWithValue("@ErConsultations", dbObj.ErConsultations);
                 cmd.Parameters.AddWithValue("@Number", dbObj.Number);
@@ -347,7 +347,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                List<DischargesEVDbModel> ojbList = null;
+                List<DischargesEVDbModel> objList = null;
 
                 using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
@@ -360,11 +360,11 @@ namespace BelriVik.Library.DbQuery
                 {
                     if (rdr.HasRows)
                     {
-                        ojbList = new List<DischargesEVDbModel>();
+                        objList = new List<DischargesEVDbModel>();
                         while (rdr.Read())
                         {
 
-                            ojbList.Add(new DischargesEVDbModel
+                            objList.Add(new DischargesEVDbModel
                             {
                                 Id = rdr.GetInt32(rdr.GetOrdinal("Id")),
                                 HfHudCode = rdr["HfHudCode"].ToString(),
@@ -385,7 +385,7 @@ namespace BelriVik.Library.DbQuery
                 cnn.Close();
                 sbSqlQuery = null;
 
-                return ojbList;
+                return objList;
             }
             catch (Exception ex)
             {
@@ -397,7 +397,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                List<DischargesEVDbModel> ojbList = null;
+                List<DischargesEVDbModel> objList = null;
 
                 using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
@@ -411,11 +411,11 @@ namespace BelriVik.Library.DbQuery
                 {
                     if (rdr.HasRows)
                     {
-                        ojbList = new List<DischargesEVDbModel>();
+                        objList = new List<DischargesEVDbModel>();
                         while (rdr.Read())
                         {
 
-                            ojbList.Add(new DischargesEVDbModel
+                            objList.Add(new DischargesEVDbModel
                             {
                                 Id = rdr.GetInt32(rdr.GetOrdinal("Id")),
                                 HfHudCode = rdr["HfHudCode"].ToString(),
@@ -436,7 +436,7 @@ namespace BelriVik.Library.DbQuery
                 cnn.Close();
                 sbSqlQuery = null;
 
-                return ojbList;
+                return objList;
             }
             catch (Exception ex)
             {
@@ -448,7 +448,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                DischargesEVDbModel dishargeEV = null;
+                DischargesEVDbModel dischargeEV = null;
 
                 using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
@@ -465,7 +465,7 @@ namespace BelriVik.Library.DbQuery
                         if (rdr.Read())
                         {
 
-                            dishargeEV = new DischargesEVDbModel
+                            dischargeEV = new DischargesEVDbModel
                             {
                                 Id = rdr.GetInt32(rdr.GetOrdinal("Id")),
                                 HfHudCode = rdr["HfHudCode"].ToString(),
@@ -486,7 +486,7 @@ namespace BelriVik.Library.DbQuery
                 cnn.Close();
                 sbSqlQuery = null;
 
-                return dishargeEV;
+                return dischargeEV;
             }
             catch (Exception ex)
             {
@@ -498,7 +498,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                DischargesEVDbModel dishargeEV = new DischargesEVDbModel();
+                DischargesEVDbModel dischargeEV = new DischargesEVDbModel();
 
                 using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
@@ -515,7 +515,7 @@ namespace BelriVik.Library.DbQuery
                         if (rdr.Read())
                         {
 
-                            dishargeEV = new DischargesEVDbModel
+                            dischargeEV = new DischargesEVDbModel
                             {
                                 Id = rdr.GetInt32(rdr.GetOrdinal("Id")),
                                 HfHudCode = rdr["HfHudCode"].ToString(),
@@ -536,7 +536,7 @@ namespace BelriVik.Library.DbQuery
                 cnn.Close();
                 sbSqlQuery = null;
 
-                return dishargeEV;
+                return dischargeEV;
             }
             catch (Exception ex)
             {
@@ -548,7 +548,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                DischargesEVDbModel ojbList = null;
+                DischargesEVDbModel dischargeEV = null;
 
                 using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
@@ -571,7 +571,7 @@ namespace BelriVik.Library.DbQuery
                         if (rdr.Read())
                         {
 
-                            ojbList = new DischargesEVDbModel
+                            dischargeEV = new DischargesEVDbModel
                             {
                                 ReportingYear = rdr["ReportingYear"].ToString(),
                                 EmergencyVisits = rdr["EmergencyVisits"].ToString(),
@@ -585,7 +585,7 @@ namespace BelriVik.Library.DbQuery
                 cnn.Close();
                 sbSqlQuery = null;
 
-                return ojbList;
+                return dischargeEV;
             }
             catch (Exception ex)
             {
@@ -636,23 +636,23 @@ namespace BelriVik.Library.DbQuery
             {
                 using SqlConnection cnn = new SqlConnection(_connectionString);
                 cnn.Open();
-                StringBuilder sbSqlQery = new StringBuilder();
+                StringBuilder sbSqlQuery = new StringBuilder();
 
-                sbSqlQery.Append("UPDATE REPORTS..tbDohDischargesEV ");
-                sbSqlQery.Append(string.Format("SET HfHudCode = @HfHudCode,"));
-                sbSqlQery.Append(string.Format("EmergencyVisits = @EmergencyVisits,"));
-                sbSqlQery.Append(string.Format("EmergencyVisitsAdult = @EmergencyVisitsAdult,"));
-                sbSqlQery.Append(string.Format("EmergencyVisitsPediatric = @EmergencyVisitsPediatric,"));
-                sbSqlQery.Append(string.Format("EvFromFacilityToAnother = @EvFromFacilityToAnother,"));
-                sbSqlQery.Append(string.Format("ReportingYear = @ReportingYear,"));
-                sbSqlQery.Append(string.Format("TransactionDateTime = @TransactionDateTime,"));
-                sbSqlQery.Append(string.Format("Draft = @Draft, "));
-                sbSqlQery.Append(string.Format("DraftDateTime = @DraftDateTime, "));
-                sbSqlQery.Append(string.Format("Version = @Version, "));
-                sbSqlQery.Append(string.Format("InsertDateTime = @InsertDateTime "));
-                sbSqlQery.Append(string.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
+                sbSqlQuery.Append("UPDATE REPORTS..tbDohDischargesEV ");
+                sbSqlQuery.Append(string.Format("SET HfHudCode = @HfHudCode,"));
+                sbSqlQuery.Append(string.Format("EmergencyVisits = @EmergencyVisits,"));
+                sbSqlQuery.Append(string.Format("EmergencyVisitsAdult = @EmergencyVisitsAdult,"));
+                sbSqlQuery.Append(string.Format("EmergencyVisitsPediatric = @EmergencyVisitsPediatric,"));
+                sbSqlQuery.Append(string.Format("EvFromFacilityToAnother = @EvFromFacilityToAnother,"));
+                sbSqlQuery.Append(string.Format("ReportingYear = @ReportingYear,"));
+                sbSqlQuery.Append(string.Format("TransactionDateTime = @TransactionDateTime,"));
+                sbSqlQuery.Append(string.Format("Draft = @Draft, "));
+                sbSqlQuery.Append(string.Format("DraftDateTime = @DraftDateTime, "));
+                sbSqlQuery.Append(string.Format("Version = @Version, "));
+                sbSqlQuery.Append(string.Format("InsertDateTime = @InsertDateTime "));
+                sbSqlQuery.Append(string.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
 
-                SqlCommand cmd = new SqlCommand(sbSqlQery.ToString(), cnn);
+                SqlCommand cmd = new SqlCommand(sbSqlQuery.ToString(), cnn);
                 cmd.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
                 cmd.Parameters.AddWithValue("@EmergencyVisits", dbObj.EmergencyVisits);
                 cmd.Parameters.AddWithValue("@EmergencyVisitsAdult", dbObj.EmergencyVisitsAdult);

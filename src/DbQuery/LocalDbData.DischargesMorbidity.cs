@@ -15,7 +15,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                List<DischargesMorbidityDbModel> dobList = null;
+                List<DischargesMorbidityDbModel> dbObjList = null;
 
                 using var conn = new SqlConnection(_connectionString);
                 conn.Open();
@@ -29,11 +29,11 @@ namespace BelriVik.Library.DbQuery
                 {
                     if (reader.HasRows)
                     {
-                        dobList = new List<DischargesMorbidityDbModel>();
+                        dbObjList = new List<DischargesMorbidityDbModel>();
 
                         while (reader.Read())
                         {
-                            dobList.Add(new DischargesMorbidityDbModel
+                            dbObjList.Add(new DischargesMorbidityDbModel
                             {
                                 Id = reader.GetInt32(reader.GetOrdinal("Id")),
                                 HfHudCode = reader["HfHudCode"].ToString(),
@@ -91,7 +91,7 @@ namespace BelriVik.Library.DbQuery
                 conn.Close();
                 queryStr = null;
 
-                return dobList;
+                return dbObjList;
             }
             catch (Exception ex)
             {
@@ -105,7 +105,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                List<DischargesMorbidityDbModel> dobList = null;
+                List<DischargesMorbidityDbModel> dbObjList = null;
 
                 using var conn = new SqlConnection(_connectionString);
                 conn.Open();
@@ -120,11 +120,11 @@ namespace BelriVik.Library.DbQuery
                 {
                     if (reader.HasRows)
                     {
-                        dobList = new List<DischargesMorbidityDbModel>();
+                        dbObjList = new List<DischargesMorbidityDbModel>();
 
                         while (reader.Read())
                         {
-                            dobList.Add(new DischargesMorbidityDbModel
+                            dbObjList.Add(new DischargesMorbidityDbModel
                             {
                                 Id = reader.GetInt32(reader.GetOrdinal("Id")),
                                 HfHudCode = reader["HfHudCode"].ToString(),
@@ -182,7 +182,7 @@ namespace BelriVik.Library.DbQuery
                 conn.Close();
                 queryStr = null;
 
-                return dobList;
+                return dbObjList;
             }
             catch (Exception ex)
             {
@@ -196,7 +196,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                List<DischargesMorbidityDbModel> dobList = null;
+                List<DischargesMorbidityDbModel> dbObjList = null;
                 using var conn = new SqlConnection(_connectionString);
                 conn.Open();
 
@@ -220,11 +220,11 @@ namespace BelriVik.Library.DbQuery
                 {
                     if (reader.HasRows)
                     {
-                        dobList = new List<DischargesMorbidityDbModel>();
+                        dbObjList = new List<DischargesMorbidityDbModel>();
 
                         while (reader.Read())
                         {
-                            dobList.Add(new DischargesMorbidityDbModel
+                            dbObjList.Add(new DischargesMorbidityDbModel
                             {
                                 icd10desc = reader["icd10desc"].ToString(),
                                 munder1 = reader["munder1"].ToString(),
@@ -273,7 +273,7 @@ namespace BelriVik.Library.DbQuery
                 conn.Close();
                 queryStr = null;
 
-                return dobList;
+                return dbObjList;
             }
             catch (Exception ex)
             {
@@ -350,10 +350,10 @@ namespace BelriVik.Library.DbQuery
                 command.Parameters.AddWithValue("@Version", dbObj.Version);
                 command.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
 
-                object insertedDbContractId = command.ExecuteScalar();
+                object insertedId = command.ExecuteScalar();
                 conn.Close();
 
-                return int.Parse(insertedDbContractId.ToString());
+                return int.Parse(insertedId.ToString());
             }
             catch (Exception ex)
             {
@@ -487,7 +487,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                DischargesMorbidityDbModel dob = null;
+                DischargesMorbidityDbModel dbObj = null;
 
                 using var conn = new SqlConnection(_connectionString);
                 conn.Open();
@@ -503,7 +503,7 @@ namespace BelriVik.Library.DbQuery
                     {
                         if (reader.Read())
                         {
-                            dob = new DischargesMorbidityDbModel
+                            dbObj = new DischargesMorbidityDbModel
                             {
                                 Id = reader.GetInt32(reader.GetOrdinal("Id")),
                                 HfHudCode = reader["HfHudCode"].ToString(),
@@ -559,7 +559,7 @@ namespace BelriVik.Library.DbQuery
                 conn.Close();
                 queryStr = null;
 
-                return dob;
+                return dbObj;
             }
             catch (Exception ex)
             {
@@ -573,7 +573,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                DischargesMorbidityDbModel dob = new DischargesMorbidityDbModel();
+                DischargesMorbidityDbModel dbObj = new DischargesMorbidityDbModel();
 
                 using var conn = new SqlConnection(_connectionString);
                 conn.Open();
@@ -590,7 +590,7 @@ namespace BelriVik.Library.DbQuery
                     {
                         if (reader.Read())
                         {
-                            dob = new DischargesMorbidityDbModel
+                            dbObj = new DischargesMorbidityDbModel
                             {
                                 Id = reader.GetInt32(reader.GetOrdinal("Id")),
                                 HfHudCode = reader["HfHudCode"].ToString(),
@@ -646,7 +646,7 @@ namespace BelriVik.Library.DbQuery
                 conn.Close();
                 queryStr = null;
 
-                return dob;
+                return dbObj;
             }
             catch (Exception ex)
             {

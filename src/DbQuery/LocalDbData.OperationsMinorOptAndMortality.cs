@@ -17,8 +17,8 @@ namespace BelriVik.Library.DbQuery
             {
                 List<OperationsMinorOptDbModel> dbObj = null;
 
-                using SqlConnection cons = new SqlConnection(_connectionString);
-                cons.Open();
+                using SqlConnection conn = new SqlConnection(_connectionString);
+                conn.Open();
 
                 StringBuilder strSQL = new StringBuilder();
                 if (_fetchDataSource == "SP")
@@ -32,7 +32,7 @@ namespace BelriVik.Library.DbQuery
                     strSQL.Append($"ORDER BY CAST(Number AS INT) DESC");
                 }
 
-                SqlCommand comm = new SqlCommand(strSQL.ToString(), cons);
+                SqlCommand comm = new SqlCommand(strSQL.ToString(), conn);
                 comm.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
                 comm.CommandTimeout = 600;
                 using (SqlDataReader sdr = comm.ExecuteReader())
@@ -53,7 +53,7 @@ namespace BelriVik.Library.DbQuery
                         }
                     }
                 }
-                cons.Close();
+                conn.Close();
                 strSQL = null;
 
                 return dbObj;
@@ -71,14 +71,14 @@ namespace BelriVik.Library.DbQuery
             {
                 OperationsMinorOptDbModel dbObj = null;
 
-                using SqlConnection cons = new SqlConnection(_connectionString);
-                cons.Open();
+                using SqlConnection conn = new SqlConnection(_connectionString);
+                conn.Open();
 
                 StringBuilder strSQL = new StringBuilder();
                 strSQL.Append($"SELECT * FROM REPORTS..tbDohOperationsMinorOpt ");
                 strSQL.Append($"WHERE HfHudCode IS NOT NULL AND Id = '{id}'");
 
-                SqlCommand comm = new SqlCommand(strSQL.ToString(), cons);
+                SqlCommand comm = new SqlCommand(strSQL.ToString(), conn);
                 using (SqlDataReader sdr = comm.ExecuteReader())
                 {
                     if (sdr.HasRows)
@@ -102,7 +102,7 @@ namespace BelriVik.Library.DbQuery
                         }
                     }
                 }
-                cons.Close();
+                conn.Close();
                 strSQL = null;
 
                 return dbObj;
@@ -120,14 +120,14 @@ namespace BelriVik.Library.DbQuery
             {
                 OperationsMinorOptDbModel dbObj = new OperationsMinorOptDbModel();
 
-                using SqlConnection cons = new SqlConnection(_connectionString);
-                cons.Open();
+                using SqlConnection conn = new SqlConnection(_connectionString);
+                conn.Open();
 
                 StringBuilder strSQL = new StringBuilder();
                 strSQL.Append($"SELECT * FROM REPORTS..tbDohOperationsMinorOpt ");
                 strSQL.Append($"WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
 
-                SqlCommand comm = new SqlCommand(strSQL.ToString(), cons);
+                SqlCommand comm = new SqlCommand(strSQL.ToString(), conn);
                 comm.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
                 using (SqlDataReader sdr = comm.ExecuteReader())
                 {
@@ -152,7 +152,7 @@ namespace BelriVik.Library.DbQuery
                         }
                     }
                 }
-                cons.Close();
+                conn.Close();
                 strSQL = null;
 
                 return dbObj;
@@ -170,14 +170,14 @@ namespace BelriVik.Library.DbQuery
             {
                 OperationsMinorOptDbModel dbObj = new OperationsMinorOptDbModel();
 
-                using SqlConnection cons = new SqlConnection(_connectionString);
-                cons.Open();
+                using SqlConnection conn = new SqlConnection(_connectionString);
+                conn.Open();
 
                 StringBuilder strSQL = new StringBuilder();
                 strSQL.Append($"SELECT * FROM REPORTS..tbDohOperationsMinorOpt ");
                 strSQL.Append($"WHERE HfHudCode IS NOT NULL AND OperationCode LIKE '%' + @OperationCode AND ReportingYear = @ReportingYear");
 
-                SqlCommand comm = new SqlCommand(strSQL.ToString(), cons);
+                SqlCommand comm = new SqlCommand(strSQL.ToString(), conn);
                 comm.Parameters.AddWithValue("@OperationCode", operationCode ?? string.Empty);
                 comm.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
                 using (SqlDataReader sdr = comm.ExecuteReader())
@@ -203,7 +203,7 @@ namespace BelriVik.Library.DbQuery
                         }
                     }
                 }
-                cons.Close();
+                conn.Close();
                 strSQL = null;
 
                 return dbObj;
@@ -219,8 +219,8 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                using SqlConnection cons = new SqlConnection(_connectionString);
-                cons.Open();
+                using SqlConnection conn = new SqlConnection(_connectionString);
+                conn.Open();
 
                 StringBuilder strSQL = new StringBuilder();
                 strSQL.Append($"INSERT INTO REPORTS..tbDohOperationsMinorOpt ");
@@ -229,7 +229,7 @@ namespace BelriVik.Library.DbQuery
                 strSQL.Append($"(@HfHudCode, @OperationCode, @SurgicalOperation, @Number, @ReportingYear, @TransactionDateTime, @Draft, @DraftDateTime, @Version, @InsertDateTime) ");
                 strSQL.Append($"SELECT SCOPE_IDENTITY();");
 
-                SqlCommand comm = new SqlCommand(strSQL.ToString(), cons);
+                SqlCommand comm = new SqlCommand(strSQL.ToString(), conn);
                 comm.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
                 comm.Parameters.AddWithValue("@OperationCode", dbObj.OperationCode);
                 comm.Parameters.AddWithValue("@SurgicalOperation", dbObj.SurgicalOperation);
@@ -242,7 +242,7 @@ namespace BelriVik.Library.DbQuery
                 comm.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
 
                 var result = comm.ExecuteScalar();
-                cons.Close();
+                conn.Close();
                 return int.Parse(result.ToString());
             }
             catch (Exception ex)
@@ -255,8 +255,8 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                using SqlConnection cons = new SqlConnection(_connectionString);
-                cons.Open();
+                using SqlConnection conn = new SqlConnection(_connectionString);
+                conn.Open();
 
                 StringBuilder strSQL = new StringBuilder();
                 strSQL.Append($"UPDATE REPORTS..tbDohOperationsMinorOpt ");
@@ -272,7 +272,7 @@ namespace BelriVik.Library.DbQuery
                 strSQL.Append($"InsertDateTime = @InsertDateTime ");
                 strSQL.Append($"WHERE HfHudCode IS NOT NULL AND Id = @Id");
 
-                SqlCommand comm = new SqlCommand(strSQL.ToString(), cons);
+                SqlCommand comm = new SqlCommand(strSQL.ToString(), conn);
                 comm.Parameters.AddWithValue("@Id", dbObj.Id);
                 comm.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
                 comm.Parameters.AddWithValue("@OperationCode", dbObj.OperationCode);
@@ -286,7 +286,7 @@ namespace BelriVik.Library.DbQuery
                 comm.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
 
                 var result = comm.ExecuteNonQuery();
-                cons.Close();
+                conn.Close();
                 return dbObj.Id;
             }
             catch (Exception ex)
@@ -302,14 +302,14 @@ namespace BelriVik.Library.DbQuery
             {
                 List<OperationsMortalityDeathsDbModel> dbObj = null;
 
-                using SqlConnection cons = new SqlConnection(_connectionString);
-                cons.Open();
+                using SqlConnection conn = new SqlConnection(_connectionString);
+                conn.Open();
 
                 StringBuilder strSQL = new StringBuilder();
                 strSQL.Append($"SELECT * FROM REPORTS..tbDohOperationsMortalityDeaths ");
                 strSQL.Append($"WHERE HfHudCode IS NOT NULL");
 
-                SqlCommand comm = new SqlCommand(strSQL.ToString(), cons);
+                SqlCommand comm = new SqlCommand(strSQL.ToString(), conn);
                 using (SqlDataReader sdr = comm.ExecuteReader())
                 {
                     if (sdr.HasRows)
@@ -370,7 +370,7 @@ namespace BelriVik.Library.DbQuery
                         }
                     }
                 }
-                cons.Close();
+                conn.Close();
                 strSQL = null;
 
                 return dbObj;
@@ -387,14 +387,14 @@ namespace BelriVik.Library.DbQuery
             {
                 List<OperationsMortalityDeathsDbModel> dbObj = null;
 
-                using SqlConnection cons = new SqlConnection(_connectionString);
-                cons.Open();
+                using SqlConnection conn = new SqlConnection(_connectionString);
+                conn.Open();
 
                 StringBuilder strSQL = new StringBuilder();
                 strSQL.Append($"SELECT * FROM REPORTS..tbDohOperationsMortalityDeaths ");
                 strSQL.Append($"WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
 
-                SqlCommand comm = new SqlCommand(strSQL.ToString(), cons);
+                SqlCommand comm = new SqlCommand(strSQL.ToString(), conn);
                 comm.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
                 using (SqlDataReader sdr = comm.ExecuteReader())
                 {
@@ -456,7 +456,7 @@ namespace BelriVik.Library.DbQuery
                         }
                     }
                 }
-                cons.Close();
+                conn.Close();
                 strSQL = null;
 
                 return dbObj;
@@ -474,8 +474,8 @@ namespace BelriVik.Library.DbQuery
             {
                 List<OperationsMortalityDeathsDbModel> dbObj = null;
 
-                using SqlConnection cons = new SqlConnection(_connectionString);
-                cons.Open();
+                using SqlConnection conn = new SqlConnection(_connectionString);
+                conn.Open();
                 StringBuilder strSQL = new StringBuilder();
                 if (_fetchDataSource == "SP")
                 {
@@ -487,7 +487,7 @@ namespace BelriVik.Library.DbQuery
                     strSQL.Append($"WHERE HfHudCode IS NULL AND ReportingYear = @ReportingYear ");
                     strSQL.Append($"ORDER BY CAST(grandtotal AS INT) DESC");
                 }
-                SqlCommand comm = new SqlCommand(strSQL.ToString(), cons);
+                SqlCommand comm = new SqlCommand(strSQL.ToString(), conn);
                 comm.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
                 comm.CommandTimeout = 600;
                 using (SqlDataReader sdr = comm.ExecuteReader())
@@ -543,7 +543,7 @@ namespace BelriVik.Library.DbQuery
                         }
                     }
                 }
-                cons.Close();
+                conn.Close();
                 strSQL = null;
 
                 return dbObj;
@@ -561,14 +561,14 @@ namespace BelriVik.Library.DbQuery
             {
                 OperationsMortalityDeathsDbModel dbObj = null;
 
-                using SqlConnection cons = new SqlConnection(_connectionString);
-                cons.Open();
+                using SqlConnection conn = new SqlConnection(_connectionString);
+                conn.Open();
 
                 StringBuilder strSQL = new StringBuilder();
                 strSQL.Append($"SELECT * FROM REPORTS..tbDohOperationsMortalityDeaths ");
                 strSQL.Append($"WHERE HfHudCode IS NOT NULL AND Id = '{id}'");
 
-                SqlCommand comm = new SqlCommand(strSQL.ToString(), cons);
+                SqlCommand comm = new SqlCommand(strSQL.ToString(), conn);
                 using (SqlDataReader sdr = comm.ExecuteReader())
                 {
                     if (sdr.HasRows)
@@ -627,7 +627,7 @@ namespace BelriVik.Library.DbQuery
                         }
                     }
                 }
-                cons.Close();
+                conn.Close();
                 strSQL = null;
 
                 return dbObj;
@@ -645,14 +645,14 @@ namespace BelriVik.Library.DbQuery
             {
                 OperationsMortalityDeathsDbModel dbObj = new OperationsMortalityDeathsDbModel();
 
-                using SqlConnection cons = new SqlConnection(_connectionString);
-                cons.Open();
+                using SqlConnection conn = new SqlConnection(_connectionString);
+                conn.Open();
 
                 StringBuilder strSQL = new StringBuilder();
                 strSQL.Append($"SELECT * FROM REPORTS..tbDohOperationsMortalityDeaths ");
                 strSQL.Append($"WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
 
-                SqlCommand comm = new SqlCommand(strSQL.ToString(), cons);
+                SqlCommand comm = new SqlCommand(strSQL.ToString(), conn);
                 comm.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
                 using (SqlDataReader sdr = comm.ExecuteReader())
                 {
@@ -712,7 +712,7 @@ namespace BelriVik.Library.DbQuery
                         }
                     }
                 }
-                cons.Close();
+                conn.Close();
                 strSQL = null;
 
                 return dbObj;

@@ -15,18 +15,18 @@ namespace BelriVik.Library.DbQuery {
             {
                 OperationsMortalityDeathsDbModel data = new OperationsMortalityDeathsDbModel();
 
-                using SqlConnection ConnMED = new SqlConnection(_connectionString);
-                ConnMED.Open();
+                using SqlConnection conn = new SqlConnection(_connectionString);
+                conn.Open();
 
-                StringBuilder sbsq = new StringBuilder();
+                StringBuilder sb = new StringBuilder();
 
-                sbsq.Append("SELECT * FROM REPORTS..tbDohOperationsMortalityDeaths ");
-                sbsq.Append("WHERE HfHudCode IS NOT NULL AND icd10code = @icd10code AND ReportingYear = @ReportingYear");
+                sb.Append("SELECT * FROM REPORTS..tbDohOperationsMortalityDeaths ");
+                sb.Append("WHERE HfHudCode IS NOT NULL AND icd10code = @icd10code AND ReportingYear = @ReportingYear");
 
-                SqlCommand ouputpatient = new SqlCommand(sbsq.ToString(), ConnMED);
-                ouputpatient.Parameters.AddWithValue("@icd10code", icdCode ?? string.Empty);
-                ouputpatient.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
-                using (SqlDataReader reader = ouputpatient.ExecuteReader()) {
+                SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
+                cmd.Parameters.AddWithValue("@icd10code", icdCode ?? string.Empty);
+                cmd.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
+                using (SqlDataReader reader = cmd.ExecuteReader()) {
                     if (reader.HasRows)
                     {
                         if (reader.Read()) {
@@ -81,8 +81,8 @@ namespace BelriVik.Library.DbQuery {
                         }
                     }
                 }
-                ConnMED.Close();
-                sbsq = null;
+                conn.Close();
+                sb = null;
 
                 return data;
 
@@ -96,8 +96,8 @@ namespace BelriVik.Library.DbQuery {
         {
             try
             {
-                using SqlConnection ConnMED = new SqlConnection(_connectionString);
-                ConnMED.Open();
+                using SqlConnection conn = new SqlConnection(_connectionString);
+                conn.Open();
 
                 StringBuilder sb = new StringBuilder();
 
@@ -111,7 +111,7 @@ namespace BelriVik.Library.DbQuery {
                 sb.Append("@m65to69, @f65to69, @m70over, @f70over, @msubtotal, @fsubtotal, @grandtotal, @icd10code, @icd10category, @ReportingYear, @TransactionDateTime, @Draft, @DraftDateTime, @Version, @InsertDateTime) ");
                 sb.Append("SELECT SCOPE_IDENTITY();");
 
-                SqlCommand cmd = new SqlCommand(sb.ToString(), ConnMED);
+                SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
                 cmd.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
                 cmd.Parameters.AddWithValue("@icd10desc", dbObj.icd10desc);
                 cmd.Parameters.AddWithValue("@munder1", dbObj.munder1);
@@ -159,7 +159,7 @@ namespace BelriVik.Library.DbQuery {
                 cmd.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
 
                 object result = cmd.ExecuteScalar();
-                ConnMED.Close();
+                conn.Close();
 
                 return int.Parse(result.ToString());
             }
@@ -172,8 +172,8 @@ namespace BelriVik.Library.DbQuery {
         {
             try
             {
-                using SqlConnection ConnMED = new SqlConnection(_connectionString);
-                ConnMED.Open();
+                using SqlConnection conn = new SqlConnection(_connectionString);
+                conn.Open();
                 StringBuilder sb = new StringBuilder();
 
                 sb.Append("UPDATE REPORTS..tbDohOperationsMortalityDeaths ");
@@ -224,7 +224,7 @@ namespace BelriVik.Library.DbQuery {
                 sb.Append(string.Format("InsertDateTime = @InsertDateTime "));
                 sb.Append(string.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
 
-                SqlCommand cmd = new SqlCommand(sb.ToString(), ConnMED);
+                SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
                 cmd.Parameters.AddWithValue("@Id", dbObj.Id);
                 cmd.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
                 cmd.Parameters.AddWithValue("@icd10desc", dbObj.icd10desc);
@@ -273,7 +273,7 @@ namespace BelriVik.Library.DbQuery {
                 cmd.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
 
                 int result = cmd.ExecuteNonQuery();
-                ConnMED.Close();
+                conn.Close();
 
                 return dbObj.Id;
             }
@@ -290,16 +290,16 @@ namespace BelriVik.Library.DbQuery {
             {
                 List<QualityManagementDbModel> arrObj = null;
 
-                using SqlConnection ConnMED = new SqlConnection(this._connectionString);
-                ConnMED.Open();
+                using SqlConnection conn = new SqlConnection(this._connectionString);
+                conn.Open();
 
-                StringBuilder sbsq = new StringBuilder();
+                StringBuilder sb = new StringBuilder();
 
-                sbsq.Append("SELECT * FROM REPORTS..tbDohQualityManagement ");
-                sbsq.Append("WHERE HfHudCode IS NOT NULL");
+                sb.Append("SELECT * FROM REPORTS..tbDohQualityManagement ");
+                sb.Append("WHERE HfHudCode IS NOT NULL");
 
-                SqlCommand ouputpatient = new SqlCommand(sbsq.ToString(), ConnMED);
-                using (SqlDataReader reader = ouputpatient.ExecuteReader())
+                SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
+                using (SqlDataReader reader = cmd.ExecuteReader())
                 {
                     if (reader.HasRows)
                     {
@@ -327,8 +327,8 @@ namespace BelriVik.Library.DbQuery {
                     }
                 }
 
-                ConnMED.Close();
-                sbsq = null;
+                conn.Close();
+                sb = null;
 
                 return arrObj;
             }
@@ -343,17 +343,17 @@ namespace BelriVik.Library.DbQuery {
             {
                 List<QualityManagementDbModel> arrObj = null;
 
-                using SqlConnection ConnMED = new SqlConnection(this._connectionString);
-                ConnMED.Open();
+                using SqlConnection conn = new SqlConnection(this._connectionString);
+                conn.Open();
 
-                StringBuilder sbsq = new StringBuilder();
+                StringBuilder sb = new StringBuilder();
 
-                sbsq.Append("SELECT * FROM REPORTS..tbDohQualityManagement ");
-                sbsq.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
+                sb.Append("SELECT * FROM REPORTS..tbDohQualityManagement ");
+                sb.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
 
-                SqlCommand ouputpatient = new SqlCommand(sbsq.ToString(), ConnMED);
-                ouputpatient.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
-                using (SqlDataReader reader = ouputpatient.ExecuteReader())
+                SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
+                cmd.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
+                using (SqlDataReader reader = cmd.ExecuteReader())
                 {
                     if (reader.HasRows)
                     {
@@ -381,8 +381,8 @@ namespace BelriVik.Library.DbQuery {
                     }
                 }
 
-                ConnMED.Close();
-                sbsq = null;
+                conn.Close();
+                sb = null;
 
                 return arrObj;
             }
@@ -397,23 +397,23 @@ namespace BelriVik.Library.DbQuery {
             {
                 List<QualityManagementDbModel> arrObj = null;
 
-                using SqlConnection ConnMED = new SqlConnection(this._connectionString);
-                ConnMED.Open();
+                using SqlConnection conn = new SqlConnection(this._connectionString);
+                conn.Open();
 
-                StringBuilder sbsq = new StringBuilder();
+                StringBuilder sb = new StringBuilder();
 
                 if (_fetchDataSource == "SP") {
-                    sbsq.Append("EXEC REPORTS..sp_Doh_Chapter2 @ReportingYear");
+                    sb.Append("EXEC REPORTS..sp_Doh_Chapter2 @ReportingYear");
                 }
                 else {
-                    sbsq.Append("SELECT * FROM REPORTS..tbDohQualityManagement ");
-                    sbsq.Append("WHERE HfHudCode IS NULL AND ReportingYear = @ReportingYear");
+                    sb.Append("SELECT * FROM REPORTS..tbDohQualityManagement ");
+                    sb.Append("WHERE HfHudCode IS NULL AND ReportingYear = @ReportingYear");
                 }
 
-                SqlCommand ouputpatient = new SqlCommand(sbsq.ToString(), ConnMED);
-                ouputpatient.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
-                ouputpatient.CommandTimeout = 600;
-                using (SqlDataReader reader = ouputpatient.ExecuteReader())
+                SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
+                cmd.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
+                cmd.CommandTimeout = 600;
+                using (SqlDataReader reader = cmd.ExecuteReader())
                 {
                     if (reader.HasRows)
                     {
@@ -434,8 +434,8 @@ namespace BelriVik.Library.DbQuery {
                     }
                 }
 
-                ConnMED.Close();
-                sbsq = null;
+                conn.Close();
+                sb = null;
 
                 return arrObj;
             }
@@ -448,8 +448,8 @@ namespace BelriVik.Library.DbQuery {
         {
             try
             {
-                using SqlConnection ConnMED = new SqlConnection(_connectionString);
-                ConnMED.Open();
+                using SqlConnection conn = new SqlConnection(_connectionString);
+                conn.Open();
 
                 StringBuilder sb = new StringBuilder();
 
@@ -459,7 +459,7 @@ namespace BelriVik.Library.DbQuery {
                 sb.Append("(@HfHudCode, @QualityMgmtType, @IadDescription, @CertifyingBody, @PhilhealthAccreditationCode, @ValidityFrom, @ValidityTo, @ReportingYear, @ReportedDateTime, @Draft, @DraftDateTime, @Version, @InsertDateTime) ");
                 sb.Append("SELECT SCOPE_IDENTITY();");
 
-                SqlCommand cmd = new SqlCommand(sb.ToString(), ConnMED);
+                SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
                 cmd.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
                 cmd.Parameters.AddWithValue("@QualityMgmtType", dbObj.QualityMgmtType);
                 cmd.Parameters.AddWithValue("@IadDescription", dbObj.IadDescription);
@@ -475,7 +475,7 @@ namespace BelriVik.Library.DbQuery {
                 cmd.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
 
                 object result = cmd.ExecuteScalar();
-                ConnMED.Close();
+                conn.Close();
 
                 return int.Parse(result.ToString());
             }
@@ -488,8 +488,8 @@ namespace BelriVik.Library.DbQuery {
         {
             try
             {
-                using SqlConnection ConnMED = new SqlConnection(_connectionString);
-                ConnMED.Open();
+                using SqlConnection conn = new SqlConnection(_connectionString);
+                conn.Open();
                 StringBuilder sb = new StringBuilder();
 
                 sb.Append("UPDATE REPORTS..tbDohQualityManagement ");
@@ -508,7 +508,7 @@ namespace BelriVik.Library.DbQuery {
                 sb.Append(string.Format("InsertDateTime = @InsertDateTime "));
                 sb.Append(string.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
 
-                SqlCommand cmd = new SqlCommand(sb.ToString(), ConnMED);
+                SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
 
                 cmd.Parameters.AddWithValue("@Id", dbObj.Id);
                 cmd.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
@@ -526,7 +526,7 @@ namespace BelriVik.Library.DbQuery {
                 cmd.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
 
                 int result = cmd.ExecuteNonQuery();
-                ConnMED.Close();
+                conn.Close();
 
                 return dbObj.Id;
             }
@@ -539,16 +539,16 @@ namespace BelriVik.Library.DbQuery {
             try {
                 QualityManagementDbModel data = null;
 
-                using SqlConnection ConnMED = new SqlConnection(_connectionString);
-                ConnMED.Open();
+                using SqlConnection conn = new SqlConnection(_connectionString);
+                conn.Open();
 
-                StringBuilder sbsq = new StringBuilder();
+                StringBuilder sb = new StringBuilder();
 
-                sbsq.Append("SELECT * FROM REPORTS..tbDohQualityManagement ");
-                sbsq.Append(string.Format("WHERE HfHudCode IS NOT NULL AND Id = '{0}'", id));
+                sb.Append("SELECT * FROM REPORTS..tbDohQualityManagement ");
+                sb.Append(string.Format("WHERE HfHudCode IS NOT NULL AND Id = '{0}'", id));
 
-                SqlCommand ouputpatient = new SqlCommand(sbsq.ToString(), ConnMED);
-                using (SqlDataReader reader = ouputpatient.ExecuteReader())
+                SqlCommand cmd = new SqlCommand(sb.ToString(), conn);
+                using (SqlDataReader reader = cmd.ExecuteReader())
                 {
                     if (reader.HasRows)
                     {
@@ -574,8 +574,8 @@ namespace BelriVik.Library.DbQuery {
                         }
                     }
                 }
-                ConnMED.Close();
-                sbsq = null;
+                conn.Close();
+                sb = null;
 
                 return data;
             }

@@ -196,11 +196,11 @@ namespace BelriVik.Library.DbQuery
                 SqlCommand cmd = new SqlCommand(sql.ToString(), connection);
                 cmd.Parameters.AddWithValue("@hfHudCode", systemSettingsData.HfHudCode ?? string.Empty);
                 cmd.Parameters.AddWithValue("@isDemoMode", systemSettingsData.IsDemoMode);
-                int rowsAffecte = 0;
-                rowsAffecte = cmd.ExecuteNonQuery();
+                int rowsAffected = 0;
+                rowsAffected = cmd.ExecuteNonQuery();
                 connection.Close();
 
-                isSuccess = rowsAffecte > 0 ? true : false;
+                isSuccess = rowsAffected > 0 ? true : false;
                 return isSuccess;
             }
             catch (Exception ex)
