@@ -19,14 +19,14 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder s = new StringBuilder();
-                s.Append("INSERT INTO REPORTS..tbDohDischargesOPV ");
-                s.Append("(HfHudCode, NewPatient, ReVisit, Adult, Pediatric, AdultGeneralMedicine, SpecialtyNonSurgical, Surgical, Antenatal, PostNatal, ReportingYear, ReportedDateTime, Draft, DraftDateTime, Version, InsertDateTime) ");
-                s.Append("VALUES ");
-                s.Append("(@HfHudCode, @NewPatient, @ReVisit, @Adult, @Pediatric, @AdultGeneralMedicine, @SpecialtyNonSurgical, @Surgical, @Antenatal, @PostNatal, @ReportingYear, @ReportedDateTime, @Draft, @DraftDateTime, @Version, @InsertDateTime) ");
-                s.Append("SELECT SCOPE_IDENTITY();");
+                StringBuilder sb = new StringBuilder();
+                sb.Append("INSERT INTO REPORTS..tbDohDischargesOPV ");
+                sb.Append("(HfHudCode, NewPatient, ReVisit, Adult, Pediatric, AdultGeneralMedicine, SpecialtyNonSurgical, Surgical, Antenatal, PostNatal, ReportingYear, ReportedDateTime, Draft, DraftDateTime, Version, InsertDateTime) ");
+                sb.Append("VALUES ");
+                sb.Append("(@HfHudCode, @NewPatient, @ReVisit, @Adult, @Pediatric, @AdultGeneralMedicine, @SpecialtyNonSurgical, @Surgical, @Antenatal, @PostNatal, @ReportingYear, @ReportedDateTime, @Draft, @DraftDateTime, @Version, @InsertDateTime) ");
+                sb.Append("SELECT SCOPE_IDENTITY();");
 
-                SqlCommand command = new SqlCommand(s.ToString(), conn);
+                SqlCommand command = new SqlCommand(sb.ToString(), conn);
                 command.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
                 command.Parameters.AddWithValue("@NewPatient", dbObj.NewPatient);
                 command.Parameters.AddWithValue("@ReVisit", dbObj.ReVisit);
@@ -63,27 +63,27 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder s = new StringBuilder();
-                s.Append("UPDATE REPORTS..tbDohDischargesOPV ");
-                s.Append(String.Format("SET HfHudCode = @HfHudCode,"));
-                s.Append(String.Format("NewPatient = @NewPatient,"));
-                s.Append(String.Format("ReVisit = @ReVisit,"));
-                s.Append(String.Format("Adult = @Adult,"));
-                s.Append(String.Format("Pediatric = @Pediatric,"));
-                s.Append(String.Format("AdultGeneralMedicine = @AdultGeneralMedicine,"));
-                s.Append(String.Format("SpecialtyNonSurgical = @SpecialtyNonSurgical,"));
-                s.Append(String.Format("Surgical = @Surgical,"));
-                s.Append(String.Format("Antenatal = @Antenatal,"));
-                s.Append(String.Format("PostNatal = @PostNatal,"));
-                s.Append(String.Format("ReportingYear = @ReportingYear,"));
-                s.Append(String.Format("ReportedDateTime = @ReportedDateTime, "));
-                s.Append(String.Format("Draft = @Draft, "));
-                s.Append(String.Format("DraftDateTime = @DraftDateTime, "));
-                s.Append(String.Format("Version = @Version, "));
-                s.Append(String.Format("InsertDateTime = @InsertDateTime "));
-                s.Append(String.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
+                StringBuilder sb = new StringBuilder();
+                sb.Append("UPDATE REPORTS..tbDohDischargesOPV ");
+                sb.Append(String.Format("SET HfHudCode = @HfHudCode,"));
+                sb.Append(String.Format("NewPatient = @NewPatient,"));
+                sb.Append(String.Format("ReVisit = @ReVisit,"));
+                sb.Append(String.Format("Adult = @Adult,"));
+                sb.Append(String.Format("Pediatric = @Pediatric,"));
+                sb.Append(String.Format("AdultGeneralMedicine = @AdultGeneralMedicine,"));
+                sb.Append(String.Format("SpecialtyNonSurgical = @SpecialtyNonSurgical,"));
+                sb.Append(String.Format("Surgical = @Surgical,"));
+                sb.Append(String.Format("Antenatal = @Antenatal,"));
+                sb.Append(String.Format("PostNatal = @PostNatal,"));
+                sb.Append(String.Format("ReportingYear = @ReportingYear,"));
+                sb.Append(String.Format("ReportedDateTime = @ReportedDateTime, "));
+                sb.Append(String.Format("Draft = @Draft, "));
+                sb.Append(String.Format("DraftDateTime = @DraftDateTime, "));
+                sb.Append(String.Format("Version = @Version, "));
+                sb.Append(String.Format("InsertDateTime = @InsertDateTime "));
+                sb.Append(String.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
 
-                SqlCommand command = new SqlCommand(s.ToString(), conn);
+                SqlCommand command = new SqlCommand(sb.ToString(), conn);
                 command.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
                 command.Parameters.AddWithValue("@NewPatient", dbObj.NewPatient);
                 command.Parameters.AddWithValue("@ReVisit", dbObj.ReVisit);
@@ -124,11 +124,11 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder s = new StringBuilder();
-                s.Append("SELECT * FROM REPORTS..tbDohDischargesSpecialty ");
-                s.Append("WHERE HfHudCode IS NOT NULL");
+                StringBuilder sb = new StringBuilder();
+                sb.Append("SELECT * FROM REPORTS..tbDohDischargesSpecialty ");
+                sb.Append("WHERE HfHudCode IS NOT NULL");
 
-                SqlCommand command = new SqlCommand(s.ToString(), conn);
+                SqlCommand command = new SqlCommand(sb.ToString(), conn);
                 using (SqlDataReader reader = command.ExecuteReader())
                 {
                     if (reader.HasRows)
@@ -173,7 +173,7 @@ namespace BelriVik.Library.DbQuery
                 }
 
                 conn.Close();
-                s = null;
+                sb = null;
                 return returnObj;
             }
             catch (Exception ex)
@@ -191,11 +191,11 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder s = new StringBuilder();
-                s.Append("SELECT * FROM REPORTS..tbDohDischargesSpecialty ");
-                s.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
+                StringBuilder sb = new StringBuilder();
+                sb.Append("SELECT * FROM REPORTS..tbDohDischargesSpecialty ");
+                sb.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
 
-                SqlCommand command = new SqlCommand(s.ToString(), conn);
+                SqlCommand command = new SqlCommand(sb.ToString(), conn);
                 command.Parameters.AddWithValue("@ReportingYear", year ?? "");
                 using (SqlDataReader reader = command.ExecuteReader())
                 {
@@ -241,7 +241,7 @@ namespace BelriVik.Library.DbQuery
                 }
 
                 conn.Close();
-                s = null;
+                sb = null;
                 return returnObj;
             }
             catch (Exception ex)
@@ -259,18 +259,18 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder s = new StringBuilder();
+                StringBuilder sb = new StringBuilder();
                 if (_fetchDataSource == "SP")
                 {
-                    s.Append("EXEC REPORTS..sp_Doh_Chapter5 @ReportingYear");
+                    sb.Append("EXEC REPORTS..sp_Doh_Chapter5 @ReportingYear");
                 }
                 else
                 {
-                    s.Append("SELECT * FROM REPORTS..tbDohDischargesSpecialty ");
-                    s.Append("WHERE HfHudCode IS NULL AND ReportingYear = @ReportingYear");
+                    sb.Append("SELECT * FROM REPORTS..tbDohDischargesSpecialty ");
+                    sb.Append("WHERE HfHudCode IS NULL AND ReportingYear = @ReportingYear");
                 }
 
-                SqlCommand command = new SqlCommand(s.ToString(), conn);
+                SqlCommand command = new SqlCommand(sb.ToString(), conn);
                 command.Parameters.AddWithValue("@ReportingYear", year ?? "");
 
                 command.CommandTimeout = 60 * 10; //10mins
@@ -312,7 +312,7 @@ namespace BelriVik.Library.DbQuery
                 }
 
                 conn.Close();
-                s = null;
+                sb = null;
                 return returnObj;
             }
             catch (Exception ex)
@@ -328,14 +328,14 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder s = new StringBuilder();
-                s.Append("INSERT INTO REPORTS..tbDohDischargesSpecialty ");
-                s.Append("(HfHudCode, TypeOfService, NoPatients, Totallengthstay, NpPay, NphServiceCharity, NphTotal, PhPay, PhService, PhTotal, Hmo, Owwa, RecoveredImproved, Transferred, Hama, Absconded, Unimproved, DeathsBelow48, DeathsOver48, TotalDeaths, TotalDischarges, Remarks, ReportingYear, ReportedDateTime, Draft, DraftDateTime, Version, InsertDateTime) ");
-                s.Append("VALUES ");
-                s.Append("(@HfHudCode, @TypeOfService, @NoPatients, @Totallengthstay, @NpPay, @NphServiceCharity, @NphTotal, @PhPay, @PhService, @PhTotal, @Hmo, @Owwa, @RecoveredImproved, @Transferred, @Hama, @Absconded, @Unimproved, @DeathsBelow48, @DeathsOver48, @TotalDeaths, @TotalDischarges, @Remarks, @ReportingYear, @ReportedDateTime, @Draft, @DraftDateTime, @Version, @InsertDateTime) ");
-                s.Append("SELECT SCOPE_IDENTITY();");
+                StringBuilder sb = new StringBuilder();
+                sb.Append("INSERT INTO REPORTS..tbDohDischargesSpecialty ");
+                sb.Append("(HfHudCode, TypeOfService, NoPatients, Totallengthstay, NpPay, NphServiceCharity, NphTotal, PhPay, PhService, PhTotal, Hmo, Owwa, RecoveredImproved, Transferred, Hama, Absconded, Unimproved, DeathsBelow48, DeathsOver48, TotalDeaths, TotalDischarges, Remarks, ReportingYear, ReportedDateTime, Draft, DraftDateTime, Version, InsertDateTime) ");
+                sb.Append("VALUES ");
+                sb.Append("(@HfHudCode, @TypeOfService, @NoPatients, @Totallengthstay, @NpPay, @NphServiceCharity, @NphTotal, @PhPay, @PhService, @PhTotal, @Hmo, @Owwa, @RecoveredImproved, @Transferred, @Hama, @Absconded, @Unimproved, @DeathsBelow48, @DeathsOver48, @TotalDeaths, @TotalDischarges, @Remarks, @ReportingYear, @ReportedDateTime, @Draft, @DraftDateTime, @Version, @InsertDateTime) ");
+                sb.Append("SELECT SCOPE_IDENTITY();");
 
-                SqlCommand command = new SqlCommand(s.ToString(), conn);
+                SqlCommand command = new SqlCommand(sb.ToString(), conn);
                 command.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
                 command.Parameters.AddWithValue("@TypeOfService", dbObj.TypeOfService);
                 command.Parameters.AddWithValue("@OtherTypeOfServiceSpecify", "");
@@ -385,39 +385,39 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder s = new StringBuilder();
-                s.Append("UPDATE REPORTS..tbDohDischargesSpecialty ");
-                s.Append(String.Format("SET HfHudCode = @HfHudCode,"));
-                s.Append(String.Format("TypeOfService = @TypeOfService,"));
-                s.Append(String.Format("NoPatients = @NoPatients,"));
-                s.Append(String.Format("Totallengthstay = @Totallengthstay,"));
-                s.Append(String.Format("NpPay = @NpPay,"));
-                s.Append(String.Format("NphServiceCharity = @NphServiceCharity,"));
-                s.Append(String.Format("NphTotal = @NphTotal,"));
-                s.Append(String.Format("PhPay = @PhPay,"));
-                s.Append(String.Format("PhService = @PhService,"));
-                s.Append(String.Format("PhTotal = @PhTotal,"));
-                s.Append(String.Format("Hmo = @Hmo,"));
-                s.Append(String.Format("Owwa = @Owwa,"));
-                s.Append(String.Format("RecoveredImproved = @RecoveredImproved,"));
-                s.Append(String.Format("Transferred = @Transferred,"));
-                s.Append(String.Format("Hama = @Hama,"));
-                s.Append(String.Format("Absconded = @Absconded,"));
-                s.Append(String.Format("Unimproved = @Unimproved,"));
-                s.Append(String.Format("DeathsBelow48 = @DeathsBelow48,"));
-                s.Append(String.Format("DeathsOver48 = @DeathsOver48,"));
-                s.Append(String.Format("TotalDeaths = @TotalDeaths,"));
-                s.Append(String.Format("TotalDischarges = @TotalDischarges,"));
-                s.Append(String.Format("Remarks = @Remarks,"));
-                s.Append(String.Format("ReportingYear = @ReportingYear,"));
-                s.Append(String.Format("ReportedDateTime = @ReportedDateTime, "));
-                s.Append(String.Format("Draft = @Draft, "));
-                s.Append(String.Format("DraftDateTime = @DraftDateTime, "));
-                s.Append(String.Format("Version = @Version, "));
-                s.Append(String.Format("InsertDateTime = @InsertDateTime "));
-                s.Append(String.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
+                StringBuilder sb = new StringBuilder();
+                sb.Append("UPDATE REPORTS..tbDohDischargesSpecialty ");
+                sb.Append(String.Format("SET HfHudCode = @HfHudCode,"));
+                sb.Append(String.Format("TypeOfService = @TypeOfService,"));
+                sb.Append(String.Format("NoPatients = @NoPatients,"));
+                sb.Append(String.Format("Totallengthstay = @Totallengthstay,"));
+                sb.Append(String.Format("NpPay = @NpPay,"));
+                sb.Append(String.Format("NphServiceCharity = @NphServiceCharity,"));
+                sb.Append(String.Format("NphTotal = @NphTotal,"));
+                sb.Append(String.Format("PhPay = @PhPay,"));
+                sb.Append(String.Format("PhService = @PhService,"));
+                sb.Append(String.Format("PhTotal = @PhTotal,"));
+                sb.Append(String.Format("Hmo = @Hmo,"));
+                sb.Append(String.Format("Owwa = @Owwa,"));
+                sb.Append(String.Format("RecoveredImproved = @RecoveredImproved,"));
+                sb.Append(String.Format("Transferred = @Transferred,"));
+                sb.Append(String.Format("Hama = @Hama,"));
+                sb.Append(String.Format("Absconded = @Absconded,"));
+                sb.Append(String.Format("Unimproved = @Unimproved,"));
+                sb.Append(String.Format("DeathsBelow48 = @DeathsBelow48,"));
+                sb.Append(String.Format("DeathsOver48 = @DeathsOver48,"));
+                sb.Append(String.Format("TotalDeaths = @TotalDeaths,"));
+                sb.Append(String.Format("TotalDischarges = @TotalDischarges,"));
+                sb.Append(String.Format("Remarks = @Remarks,"));
+                sb.Append(String.Format("ReportingYear = @ReportingYear,"));
+                sb.Append(String.Format("ReportedDateTime = @ReportedDateTime, "));
+                sb.Append(String.Format("Draft = @Draft, "));
+                sb.Append(String.Format("DraftDateTime = @DraftDateTime, "));
+                sb.Append(String.Format("Version = @Version, "));
+                sb.Append(String.Format("InsertDateTime = @InsertDateTime "));
+                sb.Append(String.Format("WHERE HfHudCode IS NOT NULL AND Id = @Id"));
 
-                SqlCommand command = new SqlCommand(s.ToString(), conn);
+                SqlCommand command = new SqlCommand(sb.ToString(), conn);
                 command.Parameters.AddWithValue("@Id", dbObj.Id);
                 command.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
                 command.Parameters.AddWithValue("@TypeOfService", dbObj.TypeOfService);
@@ -469,11 +469,11 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder s = new StringBuilder();
-                s.Append("SELECT * FROM REPORTS..tbDohDischargesSpecialty ");
-                s.Append(String.Format("WHERE HfHudCode IS NOT NULL AND Id = '{0}'", id));
+                StringBuilder sb = new StringBuilder();
+                sb.Append("SELECT * FROM REPORTS..tbDohDischargesSpecialty ");
+                sb.Append(String.Format("WHERE HfHudCode IS NOT NULL AND Id = '{0}'", id));
 
-                SqlCommand command = new SqlCommand(s.ToString(), conn);
+                SqlCommand command = new SqlCommand(sb.ToString(), conn);
                 using (SqlDataReader reader = command.ExecuteReader())
                 {
                     if (reader.HasRows)
@@ -517,7 +517,7 @@ namespace BelriVik.Library.DbQuery
                 }
 
                 conn.Close();
-                s = null;
+                sb = null;
                 return returnObj;
             }
             catch (Exception ex)
@@ -535,11 +535,11 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder s = new StringBuilder();
-                s.Append("SELECT * FROM REPORTS..tbDohDischargesSpecialty ");
-                s.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
+                StringBuilder sb = new StringBuilder();
+                sb.Append("SELECT * FROM REPORTS..tbDohDischargesSpecialty ");
+                sb.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
 
-                SqlCommand command = new SqlCommand(s.ToString(), conn);
+                SqlCommand command = new SqlCommand(sb.ToString(), conn);
                 command.Parameters.AddWithValue("@ReportingYear", year ?? "");
                 using (SqlDataReader reader = command.ExecuteReader())
                 {
@@ -584,7 +584,7 @@ namespace BelriVik.Library.DbQuery
                 }
 
                 conn.Close();
-                s = null;
+                sb = null;
                 return returnObj;
             }
             catch (Exception ex)

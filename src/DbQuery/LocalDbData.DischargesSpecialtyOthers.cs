@@ -17,7 +17,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                DischargesSpecialtyDbModel listRes = new DischargesSpecialtyDbModel();
+                DischargesSpecialtyDbModel dbObj = new DischargesSpecialtyDbModel();
                 using var sqlConn = new SqlConnection(_connectionString);
                 sqlConn.Open();
 
@@ -35,7 +35,7 @@ namespace BelriVik.Library.DbQuery
                     {
                         if(sdr.Read())
                         {
-                            listRes = new DischargesSpecialtyDbModel
+                            dbObj = new DischargesSpecialtyDbModel
                             {
                                 Id = sdr.GetInt32(sdr.GetOrdinal("Id")),
                                 HfHudCode = sdr["HfHudCode"].ToString(),
@@ -73,7 +73,7 @@ namespace BelriVik.Library.DbQuery
 
                 sqlConn.Close();
                 sbQuery = null;
-                return listRes;
+                return dbObj;
             }
             catch (Exception ex)
             {
@@ -297,7 +297,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                DischargesSpecialtyDbModel listRes = null;
+                DischargesSpecialtyDbModel dbObj = null;
                 using var sqlConn = new SqlConnection(_connectionString);
                 sqlConn.Open();
 
@@ -313,7 +313,7 @@ namespace BelriVik.Library.DbQuery
                     {
                         if (sdr.Read())
                         {
-                            listRes = new DischargesSpecialtyDbModel
+                            dbObj = new DischargesSpecialtyDbModel
                             {
                                 Id = sdr.GetInt32(sdr.GetOrdinal("Id")),
                                 HfHudCode = sdr["HfHudCode"].ToString(),
@@ -351,7 +351,7 @@ namespace BelriVik.Library.DbQuery
 
                 sqlConn.Close();
                 sbQuery = null;
-                return listRes;
+                return dbObj;
             }
             catch (Exception ex)
             {
@@ -363,7 +363,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                DischargesSpecialtyDbModel listRes = new DischargesSpecialtyDbModel();
+                DischargesSpecialtyDbModel dbObj = new DischargesSpecialtyDbModel();
                 using var sqlConn = new SqlConnection(_connectionString);
                 sqlConn.Open();
 
@@ -380,7 +380,7 @@ namespace BelriVik.Library.DbQuery
                     {
                         if (sdr.Read())
                         {
-                            listRes = new DischargesSpecialtyDbModel
+                            dbObj = new DischargesSpecialtyDbModel
                             {
                                 Id = sdr.GetInt32(sdr.GetOrdinal("Id")),
                                 HfHudCode = sdr["HfHudCode"].ToString(),
@@ -418,7 +418,7 @@ namespace BelriVik.Library.DbQuery
 
                 sqlConn.Close();
                 sbQuery = null;
-                return listRes;
+                return dbObj;
             }
             catch (Exception ex)
             {
@@ -430,7 +430,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                DischargesSpecialtyDbModel listRes = new DischargesSpecialtyDbModel();
+                DischargesSpecialtyDbModel dbObj = new DischargesSpecialtyDbModel();
                 using var sqlConn = new SqlConnection(_connectionString);
                 sqlConn.Open();
 
@@ -448,7 +448,7 @@ namespace BelriVik.Library.DbQuery
                     {
                         if (sdr.Read())
                         {
-                            listRes = new DischargesSpecialtyDbModel
+                            dbObj = new DischargesSpecialtyDbModel
                             {
                                 Id = sdr.GetInt32(sdr.GetOrdinal("Id")),
                                 HfHudCode = sdr["HfHudCode"].ToString(),
@@ -486,7 +486,7 @@ namespace BelriVik.Library.DbQuery
 
                 sqlConn.Close();
                 sbQuery = null;
-                return listRes;
+                return dbObj;
             }
             catch (Exception ex)
             {
@@ -621,7 +621,7 @@ namespace BelriVik.Library.DbQuery
                 cmd.Parameters.AddWithValue("@Version", dbObj.Version);
                 cmd.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
 
-                int lastId = cmd.ExecuteNonQuery();
+                int rowsAffected = cmd.ExecuteNonQuery();
                 sqlConn.Close();
 
                 return dbObj.Id;

@@ -190,7 +190,7 @@ namespace BelriVik.Library.DbQuery
         {
             try
             {
-                OperationsDeathsDbModel dataList = null;
+                OperationsDeathsDbModel data = null;
 
                 using var conn = new SqlConnection(_connectionString);
                 conn.Open();
@@ -216,7 +216,7 @@ namespace BelriVik.Library.DbQuery
                     {
                         if (reader.Read())
                         {
-                            dataList = new OperationsDeathsDbModel()
+                            data = new OperationsDeathsDbModel()
                             {
                                 ReportingYear = reader["ReportingYear"].ToString(),
                                 TotalDeaths = reader["TotalDeaths"].ToString(),
@@ -240,7 +240,7 @@ namespace BelriVik.Library.DbQuery
                 }
                 conn.Close();
                 commandString = null;
-                return dataList;
+                return data;
             }
             catch (Exception ex)
             {
@@ -283,9 +283,9 @@ namespace BelriVik.Library.DbQuery
                 cmd.Parameters.AddWithValue("@DraftDateTime", dbObj.DraftDateTime);
                 cmd.Parameters.AddWithValue("@Version", dbObj.Version);
                 cmd.Parameters.AddWithValue("@InsertDateTime", dbObj.InsertDateTime);
-                object insertCheck = cmd.ExecuteScalar();
+                object insertedId = cmd.ExecuteScalar();
                 conn.Close();
-                return int.Parse(insertCheck.ToString());
+                return int.Parse(insertedId.ToString());
             }
             catch (Exception ex)
             {

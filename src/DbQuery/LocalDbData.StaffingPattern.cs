@@ -19,11 +19,11 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder sqlCommand = new StringBuilder();
-                sqlCommand.Append("SELECT * FROM REPORTS..tbDohStaffingPattern ");
-                sqlCommand.Append("WHERE HfHudCode IS NOT NULL");
+                StringBuilder sqlQuery = new StringBuilder();
+                sqlQuery.Append("SELECT * FROM REPORTS..tbDohStaffingPattern ");
+                sqlQuery.Append("WHERE HfHudCode IS NOT NULL");
 
-                SqlCommand myCommand = new SqlCommand(sqlCommand.ToString(), conn);
+                SqlCommand myCommand = new SqlCommand(sqlQuery.ToString(), conn);
                 using (SqlDataReader sqlReader = myCommand.ExecuteReader())
                 {
                     if (sqlReader.HasRows)
@@ -55,7 +55,7 @@ namespace BelriVik.Library.DbQuery
                 }
 
                 conn.Close();
-                sqlCommand = null;
+                sqlQuery = null;
                 return dbListObj;
             }
             catch (Exception ex)
@@ -72,11 +72,11 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder sqlCommand = new StringBuilder();
-                sqlCommand.Append("SELECT * FROM REPORTS..tbDohStaffingPattern ");
-                sqlCommand.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
+                StringBuilder sqlQuery = new StringBuilder();
+                sqlQuery.Append("SELECT * FROM REPORTS..tbDohStaffingPattern ");
+                sqlQuery.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
 
-                SqlCommand myCommand = new SqlCommand(sqlCommand.ToString(), conn);
+                SqlCommand myCommand = new SqlCommand(sqlQuery.ToString(), conn);
                 myCommand.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
                 using (SqlDataReader sqlReader = myCommand.ExecuteReader())
                 {
@@ -109,7 +109,7 @@ namespace BelriVik.Library.DbQuery
                 }
 
                 conn.Close();
-                sqlCommand = null;
+                sqlQuery = null;
                 return dbListObj;
             }
             catch (Exception ex)
@@ -126,18 +126,18 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder sqlCommand = new StringBuilder();
+                StringBuilder sqlQuery = new StringBuilder();
                 if (_fetchDataSource == "SP")
                 {
-                    sqlCommand.Append("REPORTS..sp_Doh_Chapter19 @ReportingYear");
+                    sqlQuery.Append("REPORTS..sp_Doh_Chapter19 @ReportingYear");
                 }
                 else
                 {
-                    sqlCommand.Append("SELECT * FROM REPORTS..tbDohStaffingPattern ");
-                    sqlCommand.Append("WHERE HfHudCode IS NULL AND ReportingYear = @ReportingYear");
+                    sqlQuery.Append("SELECT * FROM REPORTS..tbDohStaffingPattern ");
+                    sqlQuery.Append("WHERE HfHudCode IS NULL AND ReportingYear = @ReportingYear");
                 }
 
-                SqlCommand myCommand = new SqlCommand(sqlCommand.ToString(), conn);
+                SqlCommand myCommand = new SqlCommand(sqlQuery.ToString(), conn);
                 myCommand.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
                 myCommand.CommandTimeout = 600;
                 using (SqlDataReader sqlReader = myCommand.ExecuteReader())
@@ -165,7 +165,7 @@ namespace BelriVik.Library.DbQuery
                 }
 
                 conn.Close();
-                sqlCommand = null;
+                sqlQuery = null;
                 return dbListObj;
             }
             catch (Exception ex)
@@ -182,11 +182,11 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder sqlCommand = new StringBuilder();
-                sqlCommand.Append("SELECT * FROM REPORTS..tbDohStaffingPattern ");
-                sqlCommand.Append("WHERE HfHudCode IS NOT NULL AND Id = @Id");
+                StringBuilder sqlQuery = new StringBuilder();
+                sqlQuery.Append("SELECT * FROM REPORTS..tbDohStaffingPattern ");
+                sqlQuery.Append("WHERE HfHudCode IS NOT NULL AND Id = @Id");
 
-                SqlCommand myCommand = new SqlCommand(sqlCommand.ToString(), conn);
+                SqlCommand myCommand = new SqlCommand(sqlQuery.ToString(), conn);
                 myCommand.Parameters.AddWithValue("@Id", id);
                 using (SqlDataReader sqlReader = myCommand.ExecuteReader())
                 {
@@ -218,7 +218,7 @@ namespace BelriVik.Library.DbQuery
                 }
 
                 conn.Close();
-                sqlCommand = null;
+                sqlQuery = null;
                 return dbObj;
             }
             catch (Exception ex)
@@ -235,11 +235,11 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder sqlCommand = new StringBuilder();
-                sqlCommand.Append("SELECT * FROM REPORTS..tbDohStaffingPattern ");
-                sqlCommand.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
+                StringBuilder sqlQuery = new StringBuilder();
+                sqlQuery.Append("SELECT * FROM REPORTS..tbDohStaffingPattern ");
+                sqlQuery.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
 
-                SqlCommand myCommand = new SqlCommand(sqlCommand.ToString(), conn);
+                SqlCommand myCommand = new SqlCommand(sqlQuery.ToString(), conn);
                 myCommand.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
                 using (SqlDataReader sqlReader = myCommand.ExecuteReader())
                 {
@@ -271,7 +271,7 @@ namespace BelriVik.Library.DbQuery
                 }
 
                 conn.Close();
-                sqlCommand = null;
+                sqlQuery = null;
                 return dbObj;
             }
             catch (Exception ex)
@@ -288,11 +288,11 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder sqlCommand = new StringBuilder();
-                sqlCommand.Append("SELECT * FROM REPORTS..tbDohStaffingPattern ");
-                sqlCommand.Append("WHERE HfHudCode IS NOT NULL AND ProfessionDesignation = @ProfessionDesignation AND ReportingYear = @ReportingYear");
+                StringBuilder sqlQuery = new StringBuilder();
+                sqlQuery.Append("SELECT * FROM REPORTS..tbDohStaffingPattern ");
+                sqlQuery.Append("WHERE HfHudCode IS NOT NULL AND ProfessionDesignation = @ProfessionDesignation AND ReportingYear = @ReportingYear");
 
-                SqlCommand myCommand = new SqlCommand(sqlCommand.ToString(), conn);
+                SqlCommand myCommand = new SqlCommand(sqlQuery.ToString(), conn);
                 myCommand.Parameters.AddWithValue("@ProfessionDesignation", profession ?? string.Empty);
                 myCommand.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
                 using (SqlDataReader sqlReader = myCommand.ExecuteReader())
@@ -325,7 +325,7 @@ namespace BelriVik.Library.DbQuery
                 }
 
                 conn.Close();
-                sqlCommand = null;
+                sqlQuery = null;
                 return dbObj;
             }
             catch (Exception ex)
@@ -342,17 +342,17 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder sqlCommand = new StringBuilder();
-                sqlCommand.Append("INSERT INTO REPORTS..tbDohStaffingPattern ");
+                StringBuilder sqlQuery = new StringBuilder();
+                sqlQuery.Append("INSERT INTO REPORTS..tbDohStaffingPattern ");
 
-                sqlCommand.Append("(HfHudCode, ProfessionDesignation, SpecialtyBoardCertified, Fulltime40Permanent, Fulltime40Contractual, ParttimePermanent, ParttimeContractual, ActiveRotatingAffiliate, OutSourced, ReportingYear, TransactionDateTime, Draft, DraftDateTime, Version, InsertDateTime) ");
+                sqlQuery.Append("(HfHudCode, ProfessionDesignation, SpecialtyBoardCertified, Fulltime40Permanent, Fulltime40Contractual, ParttimePermanent, ParttimeContractual, ActiveRotatingAffiliate, OutSourced, ReportingYear, TransactionDateTime, Draft, DraftDateTime, Version, InsertDateTime) ");
 
-                sqlCommand.Append("VALUES ");
+                sqlQuery.Append("VALUES ");
 
-                sqlCommand.Append("(@HfHudCode, @ProfessionDesignation, @SpecialtyBoardCertified, @Fulltime40Permanent, @Fulltime40Contractual, @ParttimePermanent, @ParttimeContractual, @ActiveRotatingAffiliate, @OutSourced, @ReportingYear, @TransactionDateTime, @Draft, @DraftDateTime, @Version, @InsertDateTime) ");
-                sqlCommand.Append("SELECT SCOPE_IDENTITY();");
+                sqlQuery.Append("(@HfHudCode, @ProfessionDesignation, @SpecialtyBoardCertified, @Fulltime40Permanent, @Fulltime40Contractual, @ParttimePermanent, @ParttimeContractual, @ActiveRotatingAffiliate, @OutSourced, @ReportingYear, @TransactionDateTime, @Draft, @DraftDateTime, @Version, @InsertDateTime) ");
+                sqlQuery.Append("SELECT SCOPE_IDENTITY();");
 
-                SqlCommand myCommand = new SqlCommand(sqlCommand.ToString(), conn);
+                SqlCommand myCommand = new SqlCommand(sqlQuery.ToString(), conn);
                 myCommand.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
                 myCommand.Parameters.AddWithValue("@ProfessionDesignation", dbObj.ProfessionDesignation);
                 myCommand.Parameters.AddWithValue("@SpecialtyBoardCertified", dbObj.SpecialtyBoardCertified);
@@ -387,26 +387,26 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder sqlCommand = new StringBuilder();
-                sqlCommand.Append("UPDATE REPORTS..tbDohStaffingPattern ");
-                sqlCommand.Append(string.Format("SET HfHudCode = @HfHudCode,"));
-                sqlCommand.Append(string.Format("ProfessionDesignation = @ProfessionDesignation,"));
-                sqlCommand.Append(string.Format("SpecialtyBoardCertified = @SpecialtyBoardCertified,"));
-                sqlCommand.Append(string.Format("Fulltime40Permanent = @Fulltime40Permanent,"));
-                sqlCommand.Append(string.Format("Fulltime40Contractual = @Fulltime40Contractual,"));
-                sqlCommand.Append(string.Format("ParttimePermanent = @ParttimePermanent,"));
-                sqlCommand.Append(string.Format("ParttimeContractual = @ParttimeContractual,"));
-                sqlCommand.Append(string.Format("ActiveRotatingAffiliate = @ActiveRotatingAffiliate,"));
-                sqlCommand.Append(string.Format("OutSourced = @OutSourced,"));
-                sqlCommand.Append(string.Format("ReportingYear = @ReportingYear,"));
-                sqlCommand.Append(string.Format("TransactionDateTime = @TransactionDateTime,"));
-                sqlCommand.Append(string.Format("Draft = @Draft, "));
-                sqlCommand.Append(string.Format("DraftDateTime = @DraftDateTime, "));
-                sqlCommand.Append(string.Format("Version = @Version, "));
-                sqlCommand.Append(string.Format("InsertDateTime = @InsertDateTime "));
-                sqlCommand.Append(string.Format("WHERE HfHudCode IS NOT NULL AND ID = @ID"));
+                StringBuilder sqlQuery = new StringBuilder();
+                sqlQuery.Append("UPDATE REPORTS..tbDohStaffingPattern ");
+                sqlQuery.Append(string.Format("SET HfHudCode = @HfHudCode,"));
+                sqlQuery.Append(string.Format("ProfessionDesignation = @ProfessionDesignation,"));
+                sqlQuery.Append(string.Format("SpecialtyBoardCertified = @SpecialtyBoardCertified,"));
+                sqlQuery.Append(string.Format("Fulltime40Permanent = @Fulltime40Permanent,"));
+                sqlQuery.Append(string.Format("Fulltime40Contractual = @Fulltime40Contractual,"));
+                sqlQuery.Append(string.Format("ParttimePermanent = @ParttimePermanent,"));
+                sqlQuery.Append(string.Format("ParttimeContractual = @ParttimeContractual,"));
+                sqlQuery.Append(string.Format("ActiveRotatingAffiliate = @ActiveRotatingAffiliate,"));
+                sqlQuery.Append(string.Format("OutSourced = @OutSourced,"));
+                sqlQuery.Append(string.Format("ReportingYear = @ReportingYear,"));
+                sqlQuery.Append(string.Format("TransactionDateTime = @TransactionDateTime,"));
+                sqlQuery.Append(string.Format("Draft = @Draft, "));
+                sqlQuery.Append(string.Format("DraftDateTime = @DraftDateTime, "));
+                sqlQuery.Append(string.Format("Version = @Version, "));
+                sqlQuery.Append(string.Format("InsertDateTime = @InsertDateTime "));
+                sqlQuery.Append(string.Format("WHERE HfHudCode IS NOT NULL AND ID = @ID"));
 
-                SqlCommand myCommand = new SqlCommand(sqlCommand.ToString(), conn);
+                SqlCommand myCommand = new SqlCommand(sqlQuery.ToString(), conn);
                 myCommand.Parameters.AddWithValue("@HfHudCode", dbObj.HfHudCode);
                 myCommand.Parameters.AddWithValue("@ProfessionDesignation", dbObj.ProfessionDesignation);
                 myCommand.Parameters.AddWithValue("@SpecialtyBoardCertified", dbObj.SpecialtyBoardCertified);
@@ -443,11 +443,11 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder sqlCommand = new StringBuilder();
-                sqlCommand.Append("SELECT * FROM REPORTS..tbDohStaffingPatternOthers ");
-                sqlCommand.Append("WHERE HfHudCode IS NOT NULL");
+                StringBuilder sqlQuery = new StringBuilder();
+                sqlQuery.Append("SELECT * FROM REPORTS..tbDohStaffingPatternOthers ");
+                sqlQuery.Append("WHERE HfHudCode IS NOT NULL");
 
-                SqlCommand myCommand = new SqlCommand(sqlCommand.ToString(), conn);
+                SqlCommand myCommand = new SqlCommand(sqlQuery.ToString(), conn);
                 using (SqlDataReader sqlReader = myCommand.ExecuteReader())
                 {
                     if (sqlReader.HasRows)
@@ -480,7 +480,7 @@ namespace BelriVik.Library.DbQuery
                 }
 
                 conn.Close();
-                sqlCommand = null;
+                sqlQuery = null;
                 return dbListObj;
             }
             catch (Exception ex)
@@ -497,11 +497,11 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder sqlCommand = new StringBuilder();
-                sqlCommand.Append("SELECT * FROM REPORTS..tbDohStaffingPatternOthers ");
-                sqlCommand.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
+                StringBuilder sqlQuery = new StringBuilder();
+                sqlQuery.Append("SELECT * FROM REPORTS..tbDohStaffingPatternOthers ");
+                sqlQuery.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
 
-                SqlCommand myCommand = new SqlCommand(sqlCommand.ToString(), conn);
+                SqlCommand myCommand = new SqlCommand(sqlQuery.ToString(), conn);
                 myCommand.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
                 using (SqlDataReader sqlReader = myCommand.ExecuteReader())
                 {
@@ -535,7 +535,7 @@ namespace BelriVik.Library.DbQuery
                 }
 
                 conn.Close();
-                sqlCommand = null;
+                sqlQuery = null;
                 return dbListObj;
             }
             catch (Exception ex)
@@ -552,18 +552,18 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder sqlCommand = new StringBuilder();
+                StringBuilder sqlQuery = new StringBuilder();
                 if (_fetchDataSource == "SP")
                 {
-                    sqlCommand.Append("REPORTS..sp_Doh_Chapter20 @ReportingYear");
+                    sqlQuery.Append("REPORTS..sp_Doh_Chapter20 @ReportingYear");
                 }
                 else
                 {
-                    sqlCommand.Append("SELECT * FROM REPORTS..tbDohStaffingPatternOthers ");
-                    sqlCommand.Append("WHERE HfHudCode IS NULL AND ReportingYear = @ReportingYear");
+                    sqlQuery.Append("SELECT * FROM REPORTS..tbDohStaffingPatternOthers ");
+                    sqlQuery.Append("WHERE HfHudCode IS NULL AND ReportingYear = @ReportingYear");
                 }
 
-                SqlCommand myCommand = new SqlCommand(sqlCommand.ToString(), conn);
+                SqlCommand myCommand = new SqlCommand(sqlQuery.ToString(), conn);
                 myCommand.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
                 myCommand.CommandTimeout = 600;
                 using (SqlDataReader sqlReader = myCommand.ExecuteReader())
@@ -592,7 +592,7 @@ namespace BelriVik.Library.DbQuery
                 }
 
                 conn.Close();
-                sqlCommand = null;
+                sqlQuery = null;
                 return dbListObj;
             }
             catch (Exception ex)
@@ -609,11 +609,11 @@ namespace BelriVik.Library.DbQuery
                 using SqlConnection conn = new SqlConnection(_connectionString);
                 conn.Open();
 
-                StringBuilder sqlCommand = new StringBuilder();
-                sqlCommand.Append("SELECT * FROM REPORTS..tbDohStaffingPatternOthers ");
-                sqlCommand.Append("WHERE HfHudCode IS NOT NULL AND Id = @Id");
+                StringBuilder sqlQuery = new StringBuilder();
+                sqlQuery.Append("SELECT * FROM REPORTS..tbDohStaffingPatternOthers ");
+                sqlQuery.Append("WHERE HfHudCode IS NOT NULL AND Id = @Id");
 
-                SqlCommand myCommand = new SqlCommand(sqlCommand.ToString(), conn);
+                SqlCommand myCommand = new SqlCommand(sqlQuery.ToString(), conn);
                 myCommand.Parameters.AddWithValue("@Id", id);
                 using (SqlDataReader sqlReader = myCommand.ExecuteReader())
                 {
@@ -646,7 +646,7 @@ namespace BelriVik.Library.DbQuery
                 }
 
                 conn.Close();
-                sqlCommand = null;
+                sqlQuery = null;
                 return dbObj;
             }
             catch (Exception ex)
