@@ -1,6 +1,7 @@
 using BelriVik.Library.DbContract;
 using BelriVik.Library.Models;
 using System;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Text;
 
@@ -13,11 +14,11 @@ namespace BelriVik.Library.DbQuery {
         /// <summary>
         /// Get bed capacity list in local database.
         /// </summary>
-        public System.Collections.Generic.IEnumerable<BedCapacityDbModel> GetBedCapacityList()
+        public IEnumerable<BedCapacityDbModel> GetBedCapacityList()
         {
             try
             {
-                System.Collections.Generic.List<BedCapacityDbModel> dbObjList = null;
+                List<BedCapacityDbModel> dbObjList = null;
 
                 using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
@@ -32,7 +33,7 @@ namespace BelriVik.Library.DbQuery {
                 {
                     if (reader.HasRows)
                     {
-                        dbObjList = new System.Collections.Generic.List<BedCapacityDbModel>();
+                        dbObjList = new List<BedCapacityDbModel>();
                         while (reader.Read())
                         {
                             dbObjList.Add(new BedCapacityDbModel
@@ -66,11 +67,11 @@ namespace BelriVik.Library.DbQuery {
         /// Get bed capacity list by year in local database.
         /// </summary>
         /// <param name="year">Filter by year.</param>
-        public System.Collections.Generic.IEnumerable<BedCapacityDbModel> GetBedCapacityListByYear(string year)
+        public IEnumerable<BedCapacityDbModel> GetBedCapacityListByYear(string year)
         {
             try
             {
-                System.Collections.Generic.List<BedCapacityDbModel> dbObjList = null;
+                List<BedCapacityDbModel> dbObjList = null;
 
                 using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
@@ -86,7 +87,7 @@ namespace BelriVik.Library.DbQuery {
                 {
                     if (reader.HasRows)
                     {
-                        dbObjList = new System.Collections.Generic.List<BedCapacityDbModel>();
+                        dbObjList = new List<BedCapacityDbModel>();
                         while (reader.Read())
                         {
                             dbObjList.Add(new BedCapacityDbModel
@@ -368,11 +369,11 @@ namespace BelriVik.Library.DbQuery {
         /// <summary>
         /// Get discharges delivery list in local database.
         /// </summary>
-        public System.Collections.Generic.IEnumerable<DischargesNumberDeliveriesDbModel> GetDischargesDeliveryList()
+        public IEnumerable<DischargesNumberDeliveriesDbModel> GetDischargesDeliveryList()
         {
             try
             {
-                System.Collections.Generic.List<DischargesNumberDeliveriesDbModel> dbObjList = null;
+                List<DischargesNumberDeliveriesDbModel> dbObjList = null;
 
                 using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
@@ -387,7 +388,7 @@ namespace BelriVik.Library.DbQuery {
                 {
                     if (reader.HasRows)
                     {
-                        dbObjList = new System.Collections.Generic.List<DischargesNumberDeliveriesDbModel>();
+                        dbObjList = new List<DischargesNumberDeliveriesDbModel>();
                         while (reader.Read())
                         {
                             dbObjList.Add(new DischargesNumberDeliveriesDbModel
@@ -422,11 +423,11 @@ namespace BelriVik.Library.DbQuery {
         /// Get discharges delivery list by year in local database.
         /// </summary>
         /// <param name="year">Filter by year.</param>
-        public System.Collections.Generic.IEnumerable<DischargesNumberDeliveriesDbModel> GetDischargesDeliveryListByYear(string year)
+        public IEnumerable<DischargesNumberDeliveriesDbModel> GetDischargesDeliveryListByYear(string year)
         {
             try
             {
-                System.Collections.Generic.List<DischargesNumberDeliveriesDbModel> dbObjList = null;
+                List<DischargesNumberDeliveriesDbModel> dbObjList = null;
 
                 using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
@@ -442,7 +443,7 @@ namespace BelriVik.Library.DbQuery {
                 {
                     if (reader.HasRows)
                     {
-                        dbObjList = new System.Collections.Generic.List<DischargesNumberDeliveriesDbModel>();
+                        dbObjList = new List<DischargesNumberDeliveriesDbModel>();
                         while (reader.Read())
                         {
                             dbObjList.Add(new DischargesNumberDeliveriesDbModel
@@ -731,11 +732,11 @@ namespace BelriVik.Library.DbQuery {
         /// <summary>
         /// Get discharges er list in local database.
         /// </summary>
-        public System.Collections.Generic.IEnumerable<DischargesERDbModel> GetDischargesERList()
+        public IEnumerable<DischargesERDbModel> GetDischargesERList()
         {
             try
             {
-                System.Collections.Generic.List<DischargesERDbModel> dbObj = null;
+                List<DischargesERDbModel> dbObjList = null;
 
                 using SqlConnection sqlConnection = new SqlConnection(_connectionString);
                 sqlConnection.Open();
@@ -750,10 +751,10 @@ namespace BelriVik.Library.DbQuery {
                 {
                     if (reader.HasRows)
                     {
-                        dbObj = new System.Collections.Generic.List<DischargesERDbModel>();
+                        dbObjList = new List<DischargesERDbModel>();
                         while (reader.Read())
                         {
-                            dbObj.Add(new DischargesERDbModel
+                            dbObjList.Add(new DischargesERDbModel
                             {
                                 Id = reader.GetInt32(reader.GetOrdinal("Id")),
                                 HfHudCode = reader["HfHudCode"].ToString(),
@@ -773,7 +774,7 @@ namespace BelriVik.Library.DbQuery {
                 }
                 sqlConnection.Close();
                 sqlString = null;
-                return dbObj;
+                return dbObjList;
             }
             catch (Exception ex)
             {
