@@ -23,7 +23,7 @@ namespace BelriVik.Library.DbQuery
                 commandString.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
 
                 var cmd = new SqlCommand(commandString.ToString(), conn);
-                cmd.Parameters.AddWithValue("@ReportingYear", (object)year ?? string.Empty);
+                cmd.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
                 using (var reader = cmd.ExecuteReader())
                 {
                     if (reader.HasRows)
@@ -141,7 +141,7 @@ namespace BelriVik.Library.DbQuery
                 commandString.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
 
                 var cmd = new SqlCommand(commandString.ToString(), conn);
-                cmd.Parameters.AddWithValue("@ReportingYear", (object)year ?? string.Empty);
+                cmd.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
                 using (var reader = cmd.ExecuteReader())
                 {
                     if (reader.HasRows)
@@ -208,7 +208,7 @@ namespace BelriVik.Library.DbQuery
                 }
 
                 var cmd = new SqlCommand(commandString.ToString(), conn);
-                cmd.Parameters.AddWithValue("@ReportingYear", (object)year ?? string.Empty);
+                cmd.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
                 cmd.CommandTimeout = 600;
                 using (var reader = cmd.ExecuteReader())
                 {
@@ -426,7 +426,7 @@ namespace BelriVik.Library.DbQuery
                 commandString.Append("SELECT * FROM REPORTS..tbDohOperationsHAI ");
                 commandString.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
                 var cmd = new SqlCommand(commandString.ToString(), conn);
-                cmd.Parameters.AddWithValue("@ReportingYear", (object)year ?? string.Empty);
+                cmd.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
                 using (var reader = cmd.ExecuteReader())
                 {
                     if (reader.HasRows)
@@ -546,7 +546,7 @@ namespace BelriVik.Library.DbQuery
                 commandString.Append("WHERE HfHudCode IS NOT NULL AND ReportingYear = @ReportingYear");
 
                 var cmd = new SqlCommand(commandString.ToString(), conn);
-                cmd.Parameters.AddWithValue("@ReportingYear", (object)year ?? string.Empty);
+                cmd.Parameters.AddWithValue("@ReportingYear", year ?? string.Empty);
                 using (var reader = cmd.ExecuteReader())
                 {
                     if (reader.HasRows)
